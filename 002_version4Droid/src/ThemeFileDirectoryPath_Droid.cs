@@ -1,0 +1,21 @@
+using DroidLib;
+using FenroRa;
+
+namespace version4.Droid
+{
+    /// <summary>
+    /// Theme-file folder provider delegating to ThemeFileDirectoryPathImp.
+    /// </summary>
+    public class ThemeFileDirectoryPath_Droid : FilesDirectoryPathBase, IThemeFilesDirectoryPath
+    {
+       private ThemeFileDirectoryPathImp imp = new ThemeFileDirectoryPathImp();
+        public ThemeFileDirectoryPath_Droid()
+        {
+        }
+
+        public override string Get()
+        {
+            return imp.Get();
+        }
+    }
+}

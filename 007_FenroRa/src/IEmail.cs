@@ -1,0 +1,10 @@
+namespace FenroRa
+{
+    /// <summary>
+    /// Opens an email client.
+    /// </summary>
+    public interface IEmail
+    {
+        void openEmail();
+    }
+}

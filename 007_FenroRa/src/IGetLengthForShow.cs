@@ -1,0 +1,10 @@
+namespace FenroRa
+{
+    /// <summary>
+    /// Width a button or item needs for display.
+    /// </summary>
+    public interface IGetLengthForShow
+    {
+        float getLengthForShow();
+    }
+}

@@ -1,0 +1,12 @@
+namespace FenroRa
+{
+    /// <summary>
+    /// Opens community channels.
+    /// </summary>
+    public interface IGotoGroup
+    {
+        void goToTelegram();
+        void goToQQ();
+        void goToForum();
+    }
+}

@@ -1,0 +1,10 @@
+namespace FenroRa
+{
+    /// <summary>
+    /// Called when the view is removed from display.
+    /// </summary>
+    public interface IOnViewBeRemoved
+    {
+        void OnBeRemoved();
+    }
+}

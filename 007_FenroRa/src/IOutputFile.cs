@@ -1,0 +1,10 @@
+namespace FenroRa
+{
+    /// <summary>
+    /// Writes its data to the given path.
+    /// </summary>
+    public interface IOutputFile
+    {
+        void output(string path);
+    }
+}

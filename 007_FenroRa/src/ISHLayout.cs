@@ -1,0 +1,10 @@
+namespace FenroRa
+{
+    /// <summary>
+    /// Gives layout parameters.
+    /// </summary>
+    public interface ISHLayout
+    {
+        SHParament GetLayoutParament();
+    }
+}

@@ -1,0 +1,10 @@
+namespace FenroRa
+{
+    /// <summary>
+    /// Gives a task id.
+    /// </summary>
+    public interface ISHTaskIDHolder
+    {
+        int getTaskID();
+    }
+}

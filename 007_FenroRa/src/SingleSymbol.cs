@@ -1,0 +1,22 @@
+using SQLite;
+
+namespace FenroRa
+{
+    /// <summary>
+    /// Single symbols; the columns have to match singlesymbol in InitTable.
+    /// </summary>
+    [Table("singlesymbol")]
+    public class SingleSymbol : Content<SingleSymbolStructure>
+    {
+        [Column("id")]
+        public override int Id { get; set; }
+
+        [Column("string")]
+        public override string Str { get; set; }
+
+        [Column("fre")]
+        public override int Fre { get; set; }
+
+        public override string TableName => "singlesymbol";
+    }
+}
