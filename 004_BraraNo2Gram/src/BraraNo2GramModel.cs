@@ -2,7 +2,6 @@ using FenroRa;
 using System;
 using System.Linq;
 using System.Text;
-using FenroRa.Util;
 
 namespace BraraNo2Gram
 {

@@ -1,4 +1,3 @@
-using FenroRa.DebugUtil;
 using System;
 using static System.Math;
 namespace BraraNo2Gram

@@ -28,7 +28,7 @@ namespace FenroRa
             {
                 // A short-lived connection used only to create the schema, separate from the kept
                 // one.
-                using (SQLiteConnectionWithLock conn = new SQLiteConnectionWithLock(new SQLiteConnectionString(basePath.getPathAndCreateIfNoExist(), false), SQLite.SQLiteOpenFlags.ReadWrite | SQLite.SQLiteOpenFlags.Create))
+                using (SQLiteConnectionWithLock conn = new SQLiteConnectionWithLock(new SQLiteConnectionString(basePath.getPathAndCreateIfNoExist(), SQLite.SQLiteOpenFlags.ReadWrite | SQLite.SQLiteOpenFlags.Create, false)))
                 {
                     conn.CreateTable<Ci>();
                     // These tables use the column names id, string and fre, which the Content
@@ -137,6 +137,8 @@ namespace FenroRa
                     if (readAndWriteModle == READ_ONLY)
                         flag = SQLiteOpenFlags.ReadOnly | SQLiteOpenFlags.FullMutex;
                     dataBase = new SQLiteConnection(path, flag, false);
+                    // 词库的SQL语句用双引号写字符串值，为此连接打开SQLite的双引号字符串
+                    SQLitePCL.raw.sqlite3_db_config(dataBase.Handle, 1013 /* SQLITE_DBCONFIG_DQS_DML */, 1, out _);
                     return dataBase;
                 }
             }
