@@ -23,10 +23,11 @@ namespace BraraNo2Gram
             // Only the source starts at zero. Vertices never reached stay at positive infinity and
             // keep a null edgeTo.
             distTo[s] = 0.0;
-            // Each vertex is relaxed once, in index order.
-            for (int i = 0; i < edgeTo.Length; i++)
+            // Each vertex is relaxed once, in topological order, so every edge into a vertex is
+            // relaxed before the edges leaving it.
+            foreach (int v in new DepthFirstOrder(g).ReversePost)
             {
-                relax(g, i);
+                relax(g, v);
             }
         }
 

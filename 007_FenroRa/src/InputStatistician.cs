@@ -98,11 +98,12 @@ namespace FenroRa
         }
 
         /// <summary>
-        /// Floors to a UTC day boundary, then shifts back 480 minutes (8 hours) for UTC+8 local
-        /// days. For minute 2000: 2000/1440*1440 = 1440, minus 480 = 960.
+        /// Start of the UTC+8 local day holding timeIndex: the minute is moved 480 minutes (8 hours)
+        /// ahead, floored to a day boundary and moved back. For minute 2000: 2480/1440*1440 = 1440,
+        /// minus 480 = 960; for minute 1000: 1480/1440*1440 - 480 = 960 as well.
         /// </summary>
         private long getDayStart(long timeIndex) {
-            return timeIndex / MINUTE_PER_DAY* MINUTE_PER_DAY-MINUTE_PER_HOUR*8;
+            return (timeIndex + MINUTE_PER_HOUR * 8) / MINUTE_PER_DAY * MINUTE_PER_DAY - MINUTE_PER_HOUR * 8;
         }
 
         private async Task<List<InputStatisticData>> readFromDatabase(long timeIndex)
