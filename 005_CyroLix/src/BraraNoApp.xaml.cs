@@ -3,6 +3,7 @@ using System.CodeDom.Compiler;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
+[assembly: XamlCompilation(XamlCompilationOptions.Compile)]
 namespace CyroLix
 {
 	public partial class BraraNoApp : Application

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace CyroLix
 {
-	[XamlFilePath("EditContentPage.xaml")]
 	public partial class EditContentPage : ContentPage
 	{
         public Action<String> OnSave;

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace CyroLix
 {
-    [XamlFilePath("custom/LittleBoardSetView.xaml")]
     public partial class LittleBoardSetView : ContentView
     {
         /// <summary>

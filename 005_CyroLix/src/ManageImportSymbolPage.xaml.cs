@@ -103,7 +103,7 @@ namespace CyroLix
         protected virtual async Task refreshData()
         {
             // Each reload creates new items, so all checks are cleared.
-            Items = (await operate.getAllAsync())
+            ItemsListView.ItemsSource = Items = (await ((IWordsProvider)operate).getAllWords())
                     .ConvertAll(prop => new CheckItem()
                     {
                         Word = prop.Word

@@ -8,7 +8,6 @@ using static Xamarin.Forms.Xaml.XamlCompilationOptions;
 namespace CyroLix
 {
     [XamlCompilation(Compile)]
-    [XamlFilePath("custom/PictuceEditView.xaml")]
     public partial class PictuceEditView : ContentView
     {
         private const int MaxPictureSize = 1048576; //1M=1024*1024

@@ -6,9 +6,6 @@ namespace CyroLix
 {
 	public partial class ShowContentPage : ContentPage
 	{
-		[GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-		private Label lable;
-
 		public ShowContentPage(string content)
 		{
 			InitializeComponent();

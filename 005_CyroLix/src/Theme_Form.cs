@@ -1,6 +1,5 @@
 using FenroRa;
 using System.IO;
-using static FenroRa.ImageToolImp;
 using Xamarin.Forms;
 
 namespace CyroLix
