@@ -7,6 +7,10 @@ using FenroRa; using System; using System.Collections.Generic; using System.Linq
 		 */
 		public SQLCommander(PinYinOrBiHuaVectors vectors) { info = QueryInfoStructure.toQueryInformation(vectors); } private List<Func<QueryInfoStructure, StringBuilder>> result = new List<Func<QueryInfoStructure, StringBuilder>>(8);
         /**
+		 * 生成要用到的sql语句们的文本，每条按字词一行的最多数目限制
+		 */
+        public override List<string> getCommandList() { return getBuildCommandList().Select(func => generateSQLCommond(func, MAX_ONE_WORDLINE_NUMBER)).Where(command => command != null).ToList(); }
+        /**
 		 * 生成要用到的sql语句们
 		 * 
 		 * @return

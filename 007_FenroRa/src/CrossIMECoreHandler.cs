@@ -640,7 +640,7 @@ namespace FenroRa
             PlatformCoreHandler?.OnRotate();
         }
 
-        protected enum FunctionAreaState { FuncBoardShowing,ShowWordShowing,CloseMoreShowing}
+        protected enum FunctionAreaState { FuncBoardShowing,ShowWordShowing,CloseMoreShowing,Associate}
 
 
 

@@ -281,12 +281,12 @@ namespace LorreTia {
             // A one-character word maps to the zi table. Anything longer maps to the ci table.
             if (word.getWord().Length == 1)
             {
-                temp = new Zi().fromWordStructure(word);
+                temp = (IBaseWordInfomation)new Zi().fromWordStructure(word);
                 tableName = "zi";
             }
             else
             {
-                temp = new Ci().fromWordStructure(word);
+                temp = (IBaseWordInfomation)new Ci().fromWordStructure(word);
                 tableName = "ci";
             }
         }

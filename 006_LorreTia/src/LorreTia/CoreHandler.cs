@@ -469,7 +469,13 @@ namespace LorreTia
             {
                 var layer = new ChineseAssociateWordsSQLiteLayer();
                 var result = await layer.getSomeWordsAsync(sqlCommander);
-                showSomeWord(prepareAssociateWord(result, layer));
+                var words = prepareAssociateWord(result, layer);
+                showSomeWord(words);
+                // 显示的是联想词，“更多”据此显示全部联想词
+                if (words.Count > 0)
+                {
+                    functionAreaState = FunctionAreaState.Associate;
+                }
             }
 
             ProbabilityLib.ClearKnowWeights();
