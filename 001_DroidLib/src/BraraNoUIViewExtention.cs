@@ -7,12 +7,12 @@ namespace DroidLib
     /// Builds layouts of content keys; func must return a new key every time because each key is
     /// added as a separate child.
     /// </summary>
-    class BraraNoUIViewExtention
+    static class BraraNoUIViewExtention
     {
         /// <summary>
         /// Makes one row of keys with equal widths.
         /// </summary>
-        public static SHLayout toLine<T>(string[] contents, Func<T> func, Context context) where T : SHButton, IHasContent
+        public static SHLayout toLine<T>(this string[] contents, Func<T> func, Context context) where T : SHButton, IHasContent
         {
             SHLayout result = new SHLayout(context);
             ISHLayout[] buttons = new ISHLayout[contents.Length];
@@ -53,7 +53,7 @@ namespace DroidLib
         /// <summary>
         /// Same as toGrid, but fills the given board and returns that same board.
         /// </summary>
-        public static SHBoard toGridForSHBoard<T>(string[][] contents, Func<T> func,SHBoard sHBoard, Context context) where T : SHButton, IHasContent
+        public static SHBoard toGridForSHBoard<T>(this string[][] contents, Func<T> func,SHBoard sHBoard, Context context) where T : SHButton, IHasContent
         {
             var result = sHBoard;
             ISHLayout[][] buttons = new ISHLayout[contents.Length][];

@@ -91,11 +91,11 @@ namespace DroidLib
             // Horizontal swipes on space move the cursor one position for each swipe step.
             space.swipAction = (SHButton sender, Diretion diretion) =>
             {
-                if (diretion == Diretion.LEFT)
+                if (diretion == Diretion.Left)
                 {
                     CrossIMECoreHandler.Instance?.adjustTextPosition(-1);
                 }
-                else if (diretion == Diretion.RIGHT)
+                else if (diretion == Diretion.Right)
                 {
                     CrossIMECoreHandler.Instance?.adjustTextPosition(1);
                 }

@@ -70,7 +70,7 @@ namespace DroidLib
             shiftButton.clickInside = (sender) =>
             {
                 islow = !islow;
-                CrossIMECoreHandler.Instance.showEnglishBoard(animate:false);
+                CrossIMECoreHandler.Instance.showEnglishBoard(isBuffer:false);
             };
         }
         SHLayout getBottomLine(Theme_Droid theme)
@@ -103,11 +103,11 @@ namespace DroidLib
             // A swipe moves the cursor by one character; any direction other than left or right is
             // ignored.
             spaceButton.swipAction = (SHButton sender, Diretion diretion) => {
-                if (diretion == Diretion.LEFT)
+                if (diretion == Diretion.Left)
                 {
                     CrossIMECoreHandler.Instance.adjustTextPosition(-1);                    
                 }
-                else if (diretion == Diretion.RIGHT)
+                else if (diretion == Diretion.Right)
                 {
                     CrossIMECoreHandler.Instance.adjustTextPosition(1);
                 }

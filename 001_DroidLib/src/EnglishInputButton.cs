@@ -69,7 +69,7 @@ namespace DroidLib
             paint.TextSize = (float)size;
             paint.AntiAlias = true;
             paint.Color = this.Paint.Color;
-            paint.TextAlign = Paint.Align.Center;
+            paint.TextAlign = Android.Graphics.Paint.Align.Center;
             // The main letter has its baseline at half the height, and the minor one is drawn at
             // half that size with its baseline at 80% of the height.
             canvas.DrawText(this.mainStr, this.Width / 2, this.Height * 0.5f, paint);

@@ -45,7 +45,7 @@ namespace DroidLib
             if (this.LastButton != null)
             {
                 this.LastButton.Highlighted = false;
-                CrossIMECoreHandler.Instance.inputBiHua(this.LastButton);
+                CrossIMECoreHandler.Instance.inputBiHua((IHasContent)this.LastButton);
             }
             (this.Parent as ViewGroup).RemoveView(this);
         }

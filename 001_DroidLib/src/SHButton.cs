@@ -292,11 +292,11 @@ namespace DroidLib
                 this.isRespondToSwip = true;
                 if (dx > 0)
                 {
-                    this.swipAction?.Invoke(this, Diretion.RIGHT);
+                    this.swipAction?.Invoke(this, Diretion.Right);
                 }
                 else
                 {
-                    this.swipAction?.Invoke(this, Diretion.LEFT);
+                    this.swipAction?.Invoke(this, Diretion.Left);
                 }
                 lastX = last.GetX();
             }
