@@ -2,6 +2,7 @@ using Android.Content;
 using Android.Views.InputMethods;
 using FenroRa;
 
+[assembly: Xamarin.Forms.Dependency(typeof(version4.Droid.ActivateIME_Droid))]
 namespace version4.Droid
 {
     /// <summary>

@@ -8,6 +8,7 @@ using FenroRa;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(CyroLix.BoardView), typeof(version4.Droid.BoardView_Droid))]
 namespace version4.Droid
 {
     /// <summary>

@@ -6,6 +6,7 @@ using Xamarin.Forms;
 using Device = Xamarin.Forms.Device;
 
 
+[assembly: Xamarin.Forms.Dependency(typeof(version4.Droid.CikuOperater_Droid))]
 namespace version4.Droid
 {
     /// <summary>

@@ -2,6 +2,7 @@ using DroidLib;
 using FenroRa;
 
 
+[assembly: Xamarin.Forms.Dependency(typeof(version4.Droid.DatabasePath_Droid))]
 namespace version4.Droid
 {
     /// <summary>

@@ -4,6 +4,7 @@ using Android.Content;
 using FenroRa;
 using Android.Widget;
 
+[assembly: Xamarin.Forms.Dependency(typeof(version4.Droid.Dialog_Droid))]
 namespace version4.Droid
 {
     /// <summary>

@@ -3,6 +3,7 @@ using Android.Content;
 using Android.Net;
 using FenroRa;
 
+[assembly: Xamarin.Forms.Dependency(typeof(version4.Droid.Email_Droid))]
 namespace version4.Droid
 {
     /// <summary>

@@ -7,6 +7,7 @@ using Org.Apache.Http.Protocol;
 using FenroRa;
 using Android.Net;
 
+[assembly: Xamarin.Forms.Dependency(typeof(version4.Droid.File_Droid))]
 namespace version4.Droid
 {
     /// <summary>

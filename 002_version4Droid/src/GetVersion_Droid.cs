@@ -3,6 +3,7 @@ using FenroRa;
 using Android.Content.PM;
 
 
+[assembly: Xamarin.Forms.Dependency(typeof(version4.Droid.GetVersion_Droid))]
 namespace version4.Droid
 {
     /// <summary>

@@ -58,7 +58,7 @@ namespace version4.Droid
                 new ImportFilesDirectoryPath().Get();
                 new ThemeFileDirectoryPathImp().Get();
 
-                AppSet_Droid.Init(this);
+                DroidLib.AppSet_Droid.Init(this);
 
                 SHAssetManager.Init(Assets);
 

@@ -13,6 +13,7 @@ using File = Java.IO.File;
 using Uri = Android.Net.Uri;
 using version4.Droid;
 
+[assembly: Xamarin.Forms.Dependency(typeof(version4.Droid.OutputFile_Droid))]
 namespace version4.Droid
 {
     /// <summary>

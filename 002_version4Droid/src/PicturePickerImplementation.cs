@@ -7,6 +7,7 @@ using Android.Database;
 using Android.Net;
 using FenroRa;
 
+[assembly: Xamarin.Forms.Dependency(typeof(version4.Droid.PicturePickerImplementation))]
 namespace version4.Droid
 {
     /// <summary>

@@ -4,6 +4,7 @@ using FenroRa;
 using Xamarin.Forms.Platform.Android;
 
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(CyroLix.TestView), typeof(version4.Droid.TestView_Drod))]
 namespace version4.Droid
 {
     /// <summary>

@@ -1,6 +1,7 @@
 using DroidLib;
 using FenroRa;
 
+[assembly: Xamarin.Forms.Dependency(typeof(version4.Droid.ThemeFileDirectoryPath_Droid))]
 namespace version4.Droid
 {
     /// <summary>
