@@ -54,18 +54,20 @@ namespace Android.OS
         }
 
         /// <summary>
-        /// 执行到期的消息（包括执行中新投递的），直到 quietMillis 毫秒内再无消息到期；其他线程投递回来的消息也在此执行
+        /// 执行到期的消息（包括执行中新投递的），直到 quietMillis 毫秒内再无消息到期，或已运行 maxMillis 毫秒
+        /// （例如按住删除键时重复删除的消息不断到来）；其他线程投递回来的消息也在此执行
         /// </summary>
-        public void RunUntilIdle(int quietMillis = 200)
+        public void RunUntilIdle(int quietMillis = 200, int maxMillis = int.MaxValue)
         {
-            while (true)
+            long end = clock.ElapsedMilliseconds + maxMillis;
+            while (clock.ElapsedMilliseconds < end)
             {
                 for (Action action; (action = NextDue()) != null;) action();
                 WindowManager.Instance.Traverse();
                 lock (queue)
                 {
                     if (NextDueIndexLocked() >= 0) continue;
-                    if (!Monitor.Wait(queue, quietMillis) && NextDueIndexLocked() < 0) return;
+                    if (!Monitor.Wait(queue, (int)Math.Min(quietMillis, Math.Max(0, end - clock.ElapsedMilliseconds))) && NextDueIndexLocked() < 0) return;
                 }
             }
         }
