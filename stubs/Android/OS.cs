@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.Threading;
 using Android.Runtime;
 using Android.Views;
@@ -54,20 +55,27 @@ namespace Android.OS
         }
 
         /// <summary>
-        /// 执行到期的消息（包括执行中新投递的），直到 quietMillis 毫秒内再无消息到期，或已运行 maxMillis 毫秒
+        /// 按时执行消息（包括执行中新投递的与到期的延时消息），直到 quietMillis 毫秒内没有消息执行，或已运行 maxMillis 毫秒
         /// （例如按住删除键时重复删除的消息不断到来）；其他线程投递回来的消息也在此执行
         /// </summary>
         public void RunUntilIdle(int quietMillis = 200, int maxMillis = int.MaxValue)
         {
-            long end = clock.ElapsedMilliseconds + maxMillis;
-            while (clock.ElapsedMilliseconds < end)
+            long now = clock.ElapsedMilliseconds, end = now + maxMillis, quietEnd = now + quietMillis;
+            while (true)
             {
-                for (Action action; (action = NextDue()) != null;) action();
+                for (Action action; (action = NextDue()) != null;)
+                {
+                    action();
+                    quietEnd = clock.ElapsedMilliseconds + quietMillis;
+                }
                 WindowManager.Instance.Traverse();
+                now = clock.ElapsedMilliseconds;
+                if (now >= end || now >= quietEnd) return;
                 lock (queue)
                 {
                     if (NextDueIndexLocked() >= 0) continue;
-                    if (!Monitor.Wait(queue, (int)Math.Min(quietMillis, Math.Max(0, end - clock.ElapsedMilliseconds))) && NextDueIndexLocked() < 0) return;
+                    long wake = queue.Select(m => m.due).Append(end).Append(quietEnd).Min();
+                    Monitor.Wait(queue, (int)Math.Max(1, wake - now));
                 }
             }
         }
