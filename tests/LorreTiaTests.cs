@@ -199,13 +199,13 @@ namespace Tests
         public void K13_FastContentCodeShowsItsTextFirst()
         {
             new ContentSQLiteLayer<FastContent>().insert("dz=>北京市海淀区");
-            // 键盘显示时在后台读入快捷内容
+            // 键盘显示时在后台读入快捷内容，读完之前候选里还没有它：点拼音栏重新查询
             core.onShowKeyboard();
+            Swipe("d");
+            Swipe("z");
             Assert.True(SpinWait.SpinUntil(() =>
             {
-                core.clearInputContent();
-                Swipe("d");
-                Swipe("z");
+                core.choicePinyin(null);
                 return platform.Shown[0] == "北京市海淀区";
             }, 5000));
             Choose("北京市海淀区");

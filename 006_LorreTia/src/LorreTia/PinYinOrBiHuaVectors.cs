@@ -35,11 +35,11 @@ namespace LorreTia
         }
 
         /// <summary>
-        /// 当前位置：选中的音节，没有选中时为最后一个
+        /// 当前位置：选中的音节，没有选中时为最后一个拼音音节
         /// </summary>
         public int getIndex()
         {
-            return index == -1 ? vector.Count - 1 : index;
+            return index == -1 ? vector.Count - getBiHuaCounter() - 1 : index;
         }
 
         public int size()
@@ -82,7 +82,7 @@ namespace LorreTia
         }
 
         /// <summary>
-        /// 删除当前位置的音节
+        /// 删除选中的音节或笔画，没有选中时删除最后一个拼音音节
         /// </summary>
         public void remove()
         {
@@ -92,6 +92,7 @@ namespace LorreTia
                 vector.RemoveAt(i);
             }
             index = -1;
+            temp = null;
         }
 
         /// <summary>

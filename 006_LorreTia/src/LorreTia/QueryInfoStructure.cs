@@ -28,7 +28,6 @@ namespace LorreTia
             var info = new QueryInfoStructure();
             info.vectors = vectors;
             var current = vectors.getCurrentPinYinInfo();
-            info.index = current.Index >= current.Pinyins.Count ? -1 : current.Index;
             info.biHuaNumber = vectors.getBiHuaCounter();
             var yunString = new StringBuilder();
             foreach (var pinyin in current.Pinyins)
@@ -43,6 +42,8 @@ namespace LorreTia
                 yunString.Append(pinyin.getYunMu().store);
             }
             info.specialString.Append(yunString);
+            // 选中的是笔画时不截取
+            info.index = current.Index < info.length() ? current.Index : -1;
             return info;
         }
 
