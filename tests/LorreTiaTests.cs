@@ -227,7 +227,7 @@ namespace Tests
         }
 
         [Fact]
-        public void IncompletePinyinMatchesZeroInitialsAndInitialsOnly()
+        public void IncompletePinyinMatchesZeroInitialsAndInitialsOnly_AndLearnsTheChoice()
         {
             Swipe("ai");
             Assert.Equal("爱", platform.Shown[0]);
@@ -235,6 +235,16 @@ namespace Tests
             Swipe("n");
             Swipe("h");
             Assert.Equal("你好", platform.Shown[0]);
+            core.clearInputContent();
+
+            // 只打声母时选了第二个词，下次同样的声母它排第一
+            Swipe("zy");
+            Swipe("y");
+            var second = platform.Shown[1];
+            Choose(second);
+            Swipe("zy");
+            Swipe("y");
+            Assert.Equal(second, platform.Shown[0]);
         }
 
         [Fact]
