@@ -94,6 +94,7 @@ namespace Xamarin.Forms.Platform.Android
 
     /// <summary>
     /// 承载 Forms 应用的 Activity：LoadApplication 之后，为每个登记了 ExportRenderer 的视图（包括后来加入的）创建渲染器，
+    /// 显示的页面收到 Appearing；
     /// Renderers 由视图找到它的原生视图；页面的 DisplayAlert 与 DisplayActionSheet 成为 AlertDialog.Shown 中的对话框
     /// </summary>
     public class FormsAppCompatActivity : Activity
@@ -101,11 +102,15 @@ namespace Xamarin.Forms.Platform.Android
         public static int TabLayoutResource { get; set; }
         public static int ToolbarResource { get; set; }
         public static Dictionary<Element, AView> Renderers { get; } = new Dictionary<Element, AView>();
+        Page shown;
 
         public void LoadApplication(Application application)
         {
-            application.DescendantAdded += (s, e) => CreateRenderer(e.Element);
-            foreach (var element in application.Descendants().ToList()) CreateRenderer(element);
+            application.DescendantAdded += (s, e) => Added(application, e.Element);
+            foreach (var element in application.Descendants().ToList()) Added(application, element);
+            application.ModalPushed += (s, e) => Show(application);
+            application.ModalPopped += (s, e) => Show(application);
+            Show(application);
             MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, a) =>
             {
                 var builder = new AlertDialog.Builder(this).SetTitle(a.Title).SetMessage(a.Message);
@@ -119,6 +124,23 @@ namespace Xamarin.Forms.Platform.Android
                     builder.SetPositiveButton(b, (_, __) => a.SetResult(b));
                 builder.Show();
             });
+        }
+
+        void Added(Application application, Element element)
+        {
+            CreateRenderer(element);
+            if (element is Page page) page.PropertyChanged += (s, e) => { if (e.PropertyName == "CurrentPage") Show(application); };
+        }
+
+        /// <summary>如同设备上的页面渲染器：显示的页面（最上层模态页，或容器页的当前页）变了，旧的收到 Disappearing，新的收到 Appearing</summary>
+        void Show(Application application)
+        {
+            var page = application.MainPage.Navigation.ModalStack.LastOrDefault() ?? application.MainPage;
+            while (page is IPageContainer<Page> container && container.CurrentPage != null) page = container.CurrentPage;
+            if (page == shown) return;
+            shown?.SendDisappearing();
+            shown = page;
+            page.SendAppearing();
         }
 
         void CreateRenderer(Element element)
