@@ -128,6 +128,8 @@ namespace Xamarin.Forms.Platform.Android
 
         void Added(Application application, Element element)
         {
+            // 如同设备上的渲染器：视图有了平台，页面的 DisplayAlert 才发出
+            if (element is VisualElement visual) visual.IsPlatformEnabled = true;
             CreateRenderer(element);
             if (element is Page page) page.PropertyChanged += (s, e) => { if (e.PropertyName == "CurrentPage") Show(application); };
         }
