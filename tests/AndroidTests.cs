@@ -38,29 +38,20 @@ namespace Tests
             return (ime, editor);
         }
 
-        static IEnumerable<View> Tree(View view) =>
-            view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Tree(group.GetChildAt(i))).Prepend(view) : new[] { view };
-
-        /// <summary>在屏幕上占有位置的视图</summary>
-        static bool OnScreen(View view)
-        {
-            var location = new int[2];
-            view.GetLocationOnScreen(location);
-            return view.Width > 0 && view.Height > 0 && location[1] >= 0 && location[1] + view.Height <= Display.ScreenHeight;
-        }
-
         [Fact]
         public void KeyboardStartsWithFunctionBarAndChineseSwipeBoard()
         {
-            StartKeyboard();
+            var screen = global::Host.Host.Ime().Screen();
 
-            var views = WindowManager.Instance.Windows.SelectMany(Tree).Where(OnScreen).ToList();
-            var bar = views.OfType<FunctionBoard>().Single();
-            Assert.Equal(new[] { "chinese", "english", "symbol", "smile", "commoncontentbutton", "emoji", "nextkeyboardbutton", "logo", "down" },
-                Tree(bar).OfType<FunctionButton>().Select(b => b.IconItem.Name));
-            var keys = views.OfType<ChineseInputButton>().ToList();
-            Assert.Equal("W Z U I V C S Q Yu A O E Ri P J F G H D K L  T X B N M ", string.Join(" ", keys.Select(k => k.Text)));
-            Assert.All(keys, k => Assert.True(k.Width > 100 && k.Height > 100));
+            Assert.Equal(new[]
+            {
+                "chinese  english  symbol  smile  commoncontentbutton  emoji  nextkeyboardbutton  logo  down",
+                "W  Z  U  I  V  C  S",
+                "Q  Yu  A  O  E  Ri  P",
+                "J  F  G  H  D  K  L",
+                "bihua  T  X  B  N  M  delete",
+                "number  ，  space  。  enter"
+            }, screen.Split('\n'));
         }
     }
 }

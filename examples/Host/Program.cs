@@ -1,0 +1,39 @@
+using System;
+using System.Linq;
+using System.Text;
+
+namespace Host
+{
+    /// <summary>
+    /// dotnet run --project examples/Host -- ime [--data DIR]
+    /// dotnet run --project examples/Host -- app [FILE] [--data DIR]
+    /// 然后从标准输入逐行读命令，打印每条命令之后的屏幕
+    /// </summary>
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            Console.OutputEncoding = Encoding.UTF8;
+            int dataAt = Array.IndexOf(args, "--data");
+            string data = dataAt >= 0 && dataAt + 1 < args.Length ? args[dataAt + 1] : null;
+            var rest = args.Where((a, i) => i != dataAt && i != dataAt + 1 || dataAt < 0).ToArray();
+            Host host;
+            if (rest.Length >= 1 && rest[0] == "ime" && rest.Length == 1) host = Host.Ime(data);
+            else if (rest.Length >= 1 && rest[0] == "app" && rest.Length <= 2) host = Host.App(rest.Length == 2 ? rest[1] : null, data);
+            else
+            {
+                Console.Error.WriteLine("usage: Host ime [--data DIR] | Host app [FILE] [--data DIR]");
+                return 2;
+            }
+            Console.WriteLine("data: " + host.DataFolder);
+            Console.WriteLine(host.Screen());
+            for (string line; (line = Console.ReadLine()) != null;)
+            {
+                if (line.Trim().Length == 0) continue;
+                Console.WriteLine("> " + line.Trim());
+                Console.WriteLine(host.Run(line));
+            }
+            return 0;
+        }
+    }
+}
