@@ -13,7 +13,7 @@ namespace Java.Lang
         protected void SetHandle(nint value, JniHandleOwnership transfer) => Handle = value;
         protected virtual nint ThresholdClass => 0;
         protected virtual Type ThresholdType => GetType();
-        public static T GetObject<T>(nint handle, JniHandleOwnership transfer) where T : class, IJavaObject => JNIEnv.GetObject<T>(handle);
+        public static T GetObject<T>(nint handle, JniHandleOwnership transfer) where T : class, IJavaObject => JNIEnv.GetObject<T>(handle, transfer);
         public void Dispose() { Dispose(true); GC.SuppressFinalize(this); }
         protected virtual void Dispose(bool disposing) { }
     }

@@ -1,0 +1,63 @@
+// 替身：003_OpenCC 所绑定的 Java 库 com.renvavik.opencc.android.lib 中被调用的部分（ChineseConverter、ConversionType），
+// 由 Runtime.cs 的 JNIEnv 按 Java 名字找到；转换交给 Debian 的 OpenCC（libopencc1.1、libopencc-data）。
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using System.Text;
+using Android.Content;
+using String = Java.Lang.String;
+
+namespace com.renvavik.opencc.android.lib
+{
+    /// <summary>转换的种类（Java 枚举）；值是 OpenCC 的配置文件名</summary>
+    public sealed class ConversionType
+    {
+        public static readonly ConversionType HK2S = new ConversionType("hk2s.json"), S2HK = new ConversionType("s2hk.json"),
+            S2T = new ConversionType("s2t.json"), S2TW = new ConversionType("s2tw.json"), S2TWP = new ConversionType("s2twp.json"),
+            T2HK = new ConversionType("t2hk.json"), T2S = new ConversionType("t2s.json"), T2TW = new ConversionType("t2tw.json"),
+            TW2S = new ConversionType("tw2s.json"), TW2SP = new ConversionType("tw2sp.json");
+
+        readonly string value;
+        ConversionType(string value) { this.value = value; }
+        public String getValue() => new String(value);
+    }
+
+    /// <summary>简繁转换：每种转换第一次用时以它的配置打开 OpenCC，之后沿用</summary>
+    public static class ChineseConverter
+    {
+        static readonly Dictionary<ConversionType, nint> opened = new Dictionary<ConversionType, nint>();
+
+        public static String convert(String text, ConversionType type, Context context)
+        {
+            lock (opened)
+            {
+                if (!opened.TryGetValue(type, out var opencc))
+                {
+                    opencc = opencc_open(type.getValue().ToString());
+                    if (opencc == -1) throw new InvalidOperationException("OpenCC: cannot open " + type.getValue());
+                    opened[type] = opencc;
+                }
+                var input = Encoding.UTF8.GetBytes(text.ToString());
+                var output = opencc_convert_utf8(opencc, input, (nuint)input.Length);
+                try { return new String(Marshal.PtrToStringUTF8(output)); }
+                finally { opencc_convert_utf8_free(output); }
+            }
+        }
+
+        /// <summary>关闭已打开的转换，放下它们载入的词典数据；下次转换时重新载入</summary>
+        public static void clearDictDataFolder(Context context)
+        {
+            lock (opened)
+            {
+                foreach (var opencc in opened.Values) opencc_close(opencc);
+                opened.Clear();
+            }
+        }
+
+        const string OpenCCLibrary = "libopencc.so.1.1";
+        [DllImport(OpenCCLibrary)] static extern nint opencc_open(string configFileName);
+        [DllImport(OpenCCLibrary)] static extern nint opencc_convert_utf8(nint opencc, byte[] input, nuint length);
+        [DllImport(OpenCCLibrary)] static extern void opencc_convert_utf8_free(nint str);
+        [DllImport(OpenCCLibrary)] static extern int opencc_close(nint opencc);
+    }
+}
