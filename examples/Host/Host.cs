@@ -124,11 +124,16 @@ namespace Host
                     Touch(MotionEventActions.Up, at);
                     break;
                 case "swipe":
-                    var points = words.Skip(1).Select(w => Center(Find(w))).ToList();
-                    if (points.Count == 0) throw new HostException("swipe needs labels");
-                    Touch(MotionEventActions.Down, points[0]);
-                    for (int i = 1; i < points.Count; i++) MoveTo(points[i - 1], points[i]);
-                    Touch(MotionEventActions.Up, points[points.Count - 1]);
+                    if (words.Length < 2) throw new HostException("swipe needs labels");
+                    // 每一处在手指到达之前才找：按下后才弹出的小键盘上的键也找得到
+                    var point = Center(Find(words[1]));
+                    Touch(MotionEventActions.Down, point);
+                    foreach (var next in words.Skip(2).Select(w => Center(Find(w))))
+                    {
+                        MoveTo(point, next);
+                        point = next;
+                    }
+                    Touch(MotionEventActions.Up, point);
                     break;
                 case "drag":
                     if (words.Length != 3) throw new HostException("drag LABEL up|down|left|right");
@@ -176,11 +181,11 @@ namespace Host
                 Touch(MotionEventActions.Move, (from.x + (to.x - from.x) * step / 4, from.y + (to.y - from.y) * step / 4));
         }
 
-        /// <summary>视图上显示的文字：文字，或按键图标的名字；开关带上开或关</summary>
+        /// <summary>视图上显示的文字：文字（前后空白不算；英文键为它画出的字母），或按键图标的名字；开关带上开或关</summary>
         static string Label(AView view)
         {
-            string text = (view as TextView)?.Text;
-            if (string.IsNullOrEmpty(text)) text = (view as SHButton)?.IconItem?.Name;
+            string text = (view as TextView)?.Text?.Trim();
+            if (string.IsNullOrEmpty(text)) text = (view as EnglishInputButton)?.getContent() ?? (view as SHButton)?.IconItem?.Name;
             if (view is CompoundButton button) text = $"{text}({(button.Checked ? "on" : "off")})";
             if (view is BarChart.BarChartView chart)
                 text = "chart " + string.Join(" ", (chart.ItemsSource ?? Enumerable.Empty<BarChart.BarModel>()).Where(b => b.Value != 0).Select(b => $"{b.Legend}={b.Value}"));
@@ -224,10 +229,29 @@ namespace Host
             return view;
         }
 
-        /// <summary>屏幕上文字为 label 的视图，上层窗口优先</summary>
-        static AView Find(string label) =>
-            Enumerable.Reverse(WindowManager.Instance.Windows).SelectMany(w => Tree(w).Where(Visible).OrderBy(v => Bounds(v).y).ThenBy(v => Bounds(v).x))
-                .FirstOrDefault(v => Label(v) == label) ?? throw new HostException($"no '{label}' on the screen");
+        /// <summary>屏幕上文字为 label 的视图，上层窗口优先；“行/文字”取与“行”的文字同在一组（如一行开关、加减器）中最近的那个</summary>
+        static AView Find(string label)
+        {
+            var shown = Enumerable.Reverse(WindowManager.Instance.Windows).SelectMany(w => Tree(w).Where(Visible).OrderBy(v => Bounds(v).y).ThenBy(v => Bounds(v).x)).ToList();
+            var found = shown.FirstOrDefault(v => Label(v) == label);
+            int slash = label.IndexOf('/');
+            if (found == null && slash > 0)
+            {
+                string row = label.Substring(0, slash), text = label.Substring(slash + 1);
+                found = shown.Where(v => Label(v) == text).Select(v => (view: v, distance: Distance(v, row))).Where(c => c.distance >= 0)
+                    .OrderBy(c => c.distance).Select(c => c.view).FirstOrDefault();
+            }
+            return found ?? throw new HostException($"no '{label}' on the screen");
+        }
+
+        /// <summary>从视图往上几层的父视图里有文字为 row 的视图；没有为 -1</summary>
+        static int Distance(AView view, string row)
+        {
+            int distance = 0;
+            for (var parent = view.Parent as AView; parent != null; parent = parent.Parent as AView, distance++)
+                if (Tree(parent).Any(v => Label(v) == row)) return distance;
+            return -1;
+        }
 
         /// <summary>行前的标记：拼音条、候选、消息与询问</summary>
         static string Tag(AView view)
