@@ -17,7 +17,7 @@ namespace Tests
         /// 启动设置应用。平台服务是 DependencyService 在进程里的单例，AppSet_Droid 记下了它建成时的设置；
         /// 设备上只有一个数据文件夹，这里每个测试换一个，所以换上新的
         /// </summary>
-        static global::Host.Host App()
+        internal static global::Host.Host App()
         {
             var app = global::Host.Host.App();
             DependencyService.RegisterSingleton<IAppSet>(new version4.Droid.AppSet_Droid());

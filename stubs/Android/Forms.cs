@@ -111,14 +111,17 @@ namespace Xamarin.Forms.Platform.Android
             application.ModalPushed += (s, e) => Show(application);
             application.ModalPopped += (s, e) => Show(application);
             Show(application);
+            // 宿主每次启动都是新的 Activity 与应用，只有当前应用的 Activity 弹出对话框
             MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, a) =>
             {
+                if (application != Application.Current) return;
                 var builder = new AlertDialog.Builder(this).SetTitle(a.Title).SetMessage(a.Message);
                 if (a.Accept != null) builder.SetPositiveButton(a.Accept, (_, __) => a.SetResult(true));
                 builder.SetNegativeButton(a.Cancel, (_, __) => a.SetResult(false)).Show();
             });
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, a) =>
             {
+                if (application != Application.Current) return;
                 var builder = new AlertDialog.Builder(this).SetTitle(a.Title);
                 foreach (var b in a.Buttons.Append(a.Destruction).Append(a.Cancel).Where(b => b != null))
                     builder.SetPositiveButton(b, (_, __) => a.SetResult(b));
