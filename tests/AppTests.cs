@@ -80,16 +80,17 @@ namespace Tests
         }
 
         [Fact]
-        public void A3_InputSwitchesSaveTheirKeys_AndTheKeyboardAssociatesAndSpaceSends()
+        public void A3_InputSwitchesSaveTheirKeys_AndTheKeyboardAssociatesSpaceSendsAndSuggestsEnglish()
         {
             var app = App();
             app.Run("tap tab_set.png");
             app.Run("tap 输入设置");
             app.Run("toggle 中文联想");
-            Assert.EndsWith("- 中文联想  (on)\n- 英文联想  (off)\n- 使用空格键发送联想词  (on)", app.Run("toggle 使用空格键发送联想词"));
+            app.Run("toggle 英文联想");
+            Assert.EndsWith("- 中文联想  (on)\n- 英文联想  (on)\n- 使用空格键发送联想词  (on)", app.Run("toggle 使用空格键发送联想词"));
             Assert.True(AppSet.Instance.getBoolean("IS_CHINESE_ASSOCIATE"));
+            Assert.True(AppSet.Instance.getBoolean("IS_ENGLISH_ASSOCIATE"));
             Assert.True(AppSet.Instance.getBoolean("IS_USING_SPACE_SEND_WORD"));
-            Assert.False(AppSet.Instance.getBoolean("IS_ENGLISH_ASSOCIATE"));
 
             var ime = Keyboard(app);
             ime.Run("swipe N I");
@@ -98,6 +99,12 @@ namespace Tests
             Assert.StartsWith("candidates: 们  好", Settled(ime));
             ime.Run("tap space");
             Assert.Equal("你们|", ime.Run("editor"));
+
+            ime.Run("tap english");
+            ime.Run("tap h");
+            ime.Run("tap e");
+            ime.Run("tap l");
+            Assert.StartsWith("candidates: hel  help  hello", Settled(ime));
         }
 
         [Fact]
@@ -126,8 +133,38 @@ namespace Tests
 
             var file = Directory.GetFiles(ImportFolder(app)).Single();
             Assert.Contains(Path.GetFileName(file), dialog);
-            Assert.StartsWith("w、z、u、i、v、c、s\nq、y、a、o、e、r、p\nj、f、g、h、d、k、l\n[]、t、x、b、n、m、[]\n", File.ReadAllText(file));
+            Assert.Equal(CostumKeyFactory.MatrixToString(KeyFactory.Instance.KeyMatrix), File.ReadAllText(file));
             Assert.EndsWith("- " + Path.GetFileName(file), app.Run("tap 前往查看"));
+        }
+
+        [Fact]
+        public void FuzzyPairsKeepTheirPlacesInBlurKey_AndThePageShowsTheSavedOnes()
+        {
+            var app = App();
+            app.Run("tap tab_set.png");
+            app.Run("tap 输入设置");
+            app.Run("tap 模糊音设置");
+            app.Run("toggle uang = uan");
+            app.Run("toggle ch = c");
+            Assert.Equal("10000000001", AppSet.Instance.getStr("BLUR_KEY"));
+            app.Run("toggle ch = c");
+            Assert.Equal("00000000001", AppSet.Instance.getStr("BLUR_KEY"));
+
+            app.Run("back");
+            var page = app.Run("tap 模糊音设置");
+            Assert.Contains("- ch = c  (off)", page);
+            Assert.Contains("- uang = uan  (on)", page);
+        }
+
+        [Fact]
+        public void BackupWritesTheAppliedCustomLayout()
+        {
+            var app = App();
+            AppSet.Instance.save("CURRENT_BJ", "自定义的布局");
+            app.Run("tap tab_set.png");
+            app.Run("tap 输入设置");
+            app.Run("tap 备份当前布局");
+            Assert.Equal("自定义的布局", File.ReadAllText(Directory.GetFiles(ImportFolder(app)).Single()));
         }
 
         [Fact]
