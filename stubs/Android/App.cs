@@ -71,7 +71,10 @@ namespace Android.App
         public virtual void OnConfigurationChanged(Configuration newConfig) { }
     }
 
-    /// <summary>宿主设定 Intent 后调用 Create，它执行 OnCreate；StartActivityForResult 的结果由 DeliverResult 交回</summary>
+    /// <summary>
+    /// 宿主设定 Intent 后调用 Create，它执行 OnCreate；StartActivityForResult 的结果由 DeliverResult 交回。
+    /// 选图片（GET_CONTENT image/*）时，系统的选图界面稍后在主线程上交回它的一张图片：数据文件夹中的空白 PNG picked.png
+    /// </summary>
     public class Activity : ContextWrapper
     {
         public virtual Intent Intent { get; set; }
@@ -79,7 +82,17 @@ namespace Android.App
         public void DeliverResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
         protected virtual void OnCreate(Bundle savedInstanceState) { }
         protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
-        public virtual void StartActivityForResult(Intent intent, int requestCode) => StartActivity(intent);
+
+        public virtual void StartActivityForResult(Intent intent, int requestCode)
+        {
+            StartActivity(intent);
+            var target = intent.Extras.TryGetValue(Intent.ExtraIntent, out var inner) ? (Intent)inner : intent;
+            if (target.Action != Intent.ActionGetContent || target.Type?.StartsWith("image/") != true) return;
+            string file = System.IO.Path.Combine(DataFolder, "picked.png");
+            if (!System.IO.File.Exists(file))
+                using (var stream = System.IO.File.Create(file)) Android.Graphics.Bitmap.CreateBitmap(64, 64, Android.Graphics.Bitmap.Config.Argb8888).Compress(Android.Graphics.Bitmap.CompressFormat.Png, 100, stream);
+            Looper.MainLooper.Post(() => DeliverResult(requestCode, Result.Ok, new Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(file)))));
+        }
     }
 
     /// <summary>显示过的对话框都记在 Shown 里，宿主可打印，并用 Click 按下其中一个按钮</summary>

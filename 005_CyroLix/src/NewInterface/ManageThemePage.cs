@@ -26,8 +26,7 @@ namespace CyroLix.NewInterface
             // pushed.
             if (item == null || item.IsCheckEnable)
                 return;
-            string path = files.getPath(item.Text);
-            await Navigation.PushAsync(new SelfDefindUIPage(path));
+            await Navigation.PushAsync(new SelfDefindUIPage(item.Text));
         }
     }
 }
