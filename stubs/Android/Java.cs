@@ -80,7 +80,7 @@ namespace Java.Util.Concurrent
         public static TimeUnit Nanoseconds { get; } = new TimeUnit();
     }
 
-    /// <summary>交接队列的线程池：每个任务由线程工厂新建的线程立即运行</summary>
+    /// <summary>交接队列的线程池：每个任务由线程工厂新建的线程立即运行，主 Looper 等它运行完才算空闲</summary>
     public class ThreadPoolExecutor : Object, IExecutorService
     {
         readonly IThreadFactory threadFactory;
@@ -88,7 +88,7 @@ namespace Java.Util.Concurrent
         {
             this.threadFactory = threadFactory;
         }
-        public void Execute(IRunnable command) => threadFactory.NewThread(command).Start();
+        public void Execute(IRunnable command) => threadFactory.NewThread(new Runnable(() => Android.OS.Looper.MainLooper.Work(command.Run))).Start();
     }
 }
 

@@ -54,8 +54,22 @@ namespace Android.OS
             }
         }
 
+        int working;
+
+        /// <summary>线程池的工作线程在此运行任务：运行期间主线程不算空闲（如候选词查询，查完把结果投递回来）</summary>
+        internal void Work(Action action)
+        {
+            Interlocked.Increment(ref working);
+            try { action(); }
+            finally
+            {
+                Interlocked.Decrement(ref working);
+                lock (queue) Monitor.PulseAll(queue);
+            }
+        }
+
         /// <summary>
-        /// 按时执行消息（包括执行中新投递的与到期的延时消息），直到 quietMillis 毫秒内没有消息执行，或已运行 maxMillis 毫秒
+        /// 按时执行消息（包括执行中新投递的与到期的延时消息），直到 quietMillis 毫秒内没有消息执行且没有工作线程在运行，或已运行 maxMillis 毫秒
         /// （例如按住删除键时重复删除的消息不断到来）；其他线程投递回来的消息也在此执行
         /// </summary>
         public void RunUntilIdle(int quietMillis = 200, int maxMillis = int.MaxValue)
@@ -70,7 +84,7 @@ namespace Android.OS
                 }
                 WindowManager.Instance.Traverse();
                 now = clock.ElapsedMilliseconds;
-                if (now >= end || now >= quietEnd) return;
+                if (now >= end || now >= quietEnd && Volatile.Read(ref working) == 0) return;
                 lock (queue)
                 {
                     if (NextDueIndexLocked() >= 0) continue;

@@ -77,7 +77,11 @@ namespace LorreTia
 
         public override void showSomeWord(List<WordStructure> words)
         {
-            this.wordOperater.RecentWords = words;
+            // 过时的查询返回null、查无结果时屏幕上仍是原来的候选：空格上屏与调频都以屏幕上的为准
+            if (words != null && words.Count > 0)
+            {
+                this.wordOperater.RecentWords = words;
+            }
             base.showSomeWord(words);
         }
 
@@ -437,7 +441,8 @@ namespace LorreTia
         {
             if (handler.isHavingPinYins())
             {
-                handler.getPinYinOrBiHuaVectors().removeFromHead(handler.getPinYinOrBiHuaVectors().size());
+                // 清空不是上屏，不记入撤销上屏的历史
+                handler.getPinYinOrBiHuaVectors().clear();
                 showFunctionBoard();
                 showChineseBoard();
                 wordOperater.ClearWaitBeCreated();
