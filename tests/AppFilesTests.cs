@@ -18,9 +18,14 @@ namespace Tests
     /// </summary>
     public class AppFilesTests
     {
-        /// <summary>启动设置应用；IAppSet 是进程里的单例，记下了它建成时的设置，换上这个数据文件夹的</summary>
+        /// <summary>
+        /// 启动设置应用；IAppSet 是进程里的单例，记下了它建成时的设置，换上这个数据文件夹的。
+        /// 键盘的核心也是进程里的单例：应用先于键盘启动，还没有它（主题页的键盘预览会用到它）
+        /// </summary>
         static global::Host.Host App(string file = null)
         {
+            CrossIMECoreHandler.Instance = null;
+            CrossIMECoreHandler.initCoreHandler = null;
             var app = global::Host.Host.App(file);
             DependencyService.RegisterSingleton<IAppSet>(new version4.Droid.AppSet_Droid());
             return app;
