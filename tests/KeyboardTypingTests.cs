@@ -217,6 +217,15 @@ namespace Tests
         }
 
         [Fact]
+        public void AKeyDraggedToASideWithoutItsOwnActionIsATap()
+        {
+            // 回车、删除键只有向左拖的动作：向右拖是点按，不撤销、不清空
+            Run("swipe N I", "tap 你", "drag enter right");
+            Assert.Equal("你\n|", Run("editor"));
+            Assert.Equal("ni  h", Pinyin(Run("swipe N I", "swipe H A O", "drag delete right")));
+        }
+
+        [Fact]
         public void ALookupThatArrivesLateOrEmptyLeavesSpaceOnTheCandidatesShown()
         {
             Run("swipe N I", "swipe H A O");

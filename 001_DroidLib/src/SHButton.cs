@@ -324,8 +324,8 @@ namespace DroidLib
                 var height = this.Height;
                 // left and right compare the release point with the key's two diagonals. Together
                 // they split the area into up, down, left and right zones.
-                bool left = (height / width) * last.GetX() > last.GetY();
-                bool right = -height / width * last.GetX() + height > last.GetY();
+                bool left = ((float)height / width) * last.GetX() > last.GetY();
+                bool right = -(float)height / width * last.GetX() + height > last.GetY();
                 // upDown holds horizontal travel, leftRight holds vertical travel, despite their
                 // names. Each is the travel the matching zone needs.
                 bool upDown = Math.Abs(lastX - last.GetX()) > SWIP_ALLOW;
