@@ -92,8 +92,9 @@ namespace Tests
             Assert.Equal("NIHAO|", Run("editor"));
 
             host.Editor.CommitText(new Java.Lang.String("一二三四五六七八九十"), 1);
+            // 按住时接连删除（点按只删一个），抬起就停
             var left = Run("longpress delete", "editor").Length;
-            Assert.InRange(left, 2, "NIHAO一二三四五六七八九十|".Length - 3);
+            Assert.InRange(left, 2, "NIHAO一二三四五六七八九十|".Length - 2);
             Thread.Sleep(300);
             Assert.Equal(left, Run("editor").Length);
         }
