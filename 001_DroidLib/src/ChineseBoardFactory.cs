@@ -82,8 +82,8 @@ namespace DroidLib
             double[] rate = new double[] { 1.25, 1, getSpaceKeyWidthRate(), 1, 1.5 };
             resturn.addSHLayoutLineByWeight(bottomLineLayouts, rate);
 
-            // The number-board key does nothing on a click.
-            numberBoard.clickInside = (SHButton obj) => { };
+            // The number board's return key shows the Chinese board again.
+            numberBoard.clickInside = (SHButton obj) => CrossIMECoreHandler.Instance?.openNumberKeyBoard(CrossIMECoreHandler.Instance.showChineseBoard);
             space.clickInside = (SHButton obj) => CrossIMECoreHandler.Instance?.inputSpace();
             // Not null-guarded like the other handlers. It runs only when the core handler exists
             // and its platform handler is a Droid_IME_CoreHandler.

@@ -116,12 +116,12 @@ namespace DroidLib
                 releasShift();
                 CrossIMECoreHandler.Instance.showChineseBoard();
             });
-            // Three rows of five cells. The null leaves an empty cell above "选择" and is laid out
-            // by addSHLayoutMatrixAverage.
+            // Three rows of five cells, laid out by addSHLayoutMatrixAverage; "剪切板" sits above
+            // "选择".
             ISHLayout[][] maxtrix = new ISHLayout[][]
             {
                 new ISHLayout[]{
-                    esc, up,null, selectAll, cut
+                    esc, up,paste, selectAll, cut
                 }, 
                 new ISHLayout[]{
                   left,  select, right,   pasteBack, copy

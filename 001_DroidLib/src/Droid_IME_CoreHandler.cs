@@ -396,14 +396,22 @@ namespace DroidLib
             }));
         }
 
+        /// <summary>
+        /// The path view draws with the stored width, so the next stroke uses the new one.
+        /// </summary>
         public override void refreshBrushSize(int size)
         {
-
+            AppSet.Instance.save("LineWidth", size);
         }
 
+        /// <summary>
+        /// Keys take the stored font size when they are built. The cached candidate board was built
+        /// at the old size, so it is dropped and the next one is built at the new size.
+        /// </summary>
         public override void refreshFontSize(int size)
         {
-
+            AppSet.Instance.save("FontSize", size);
+            candidateBoardBuffer = null;
         }
 
 
