@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using Android.OS;
 using Android.Views;
 using DroidLib;
 using FenroRa;
@@ -91,12 +92,18 @@ namespace Tests
             Run("swipe M A", "drag delete left", "drag enter left");
             Assert.Equal("NIHAO|", Run("editor"));
 
+            // 按住删除键，看见接连删了两个（点按在抬起时才删一个）就抬起：抬起就停
             host.Editor.CommitText(new Java.Lang.String("一二三四五六七八九十"), 1);
-            // 按住时接连删除（点按只删一个），抬起就停
-            var left = Run("longpress delete", "editor").Length;
-            Assert.InRange(left, 2, "NIHAO一二三四五六七八九十|".Length - 2);
-            Thread.Sleep(300);
-            Assert.Equal(left, Run("editor").Length);
+            var delete = WindowManager.Instance.Windows.SelectMany(Tree).OfType<SHButton>().Single(b => b.IconItem == ThemePictureItem.DELETE_BUTTON);
+            var at = new int[2];
+            delete.GetLocationOnScreen(at);
+            WindowManager.Instance.Touch(MotionEventActions.Down, at[0] + 1, at[1] + 1);
+            Assert.True(SpinWait.SpinUntil(() => { Looper.MainLooper.RunUntilIdle(0, 20); return host.Editor.ToString().Length <= "NIHAO一二三四五六七八|".Length; }, 10000));
+            WindowManager.Instance.Touch(MotionEventActions.Up, at[0] + 1, at[1] + 1);
+            Looper.MainLooper.RunUntilIdle(300, 1000);
+            var left = host.Editor.ToString();
+            Looper.MainLooper.RunUntilIdle(300, 1000);
+            Assert.Equal(left, host.Editor.ToString());
         }
 
         [Fact]
