@@ -94,7 +94,7 @@ namespace Host
             intentsPrinted = Android.Content.Context.StartedActivities.Count;
             if (InputMethodManager.PickerShown > pickerPrinted) lines.Add("keyboard picker shown");
             pickerPrinted = InputMethodManager.PickerShown;
-            lines.AddRange(AlertDialog.Shown.Select(d => "dialog: " + d));
+            lines.AddRange(AlertDialog.Shown.Select(d => "dialog: " + d + (d.View is Android.Widget.EditText box ? $" <{box.Hint}:{box.Text}>" : "")));
             return string.Join("\n", lines);
         }
 
@@ -427,16 +427,24 @@ namespace Host
                     if (cell is SwitchCell switchCell) switchCell.On = !switchCell.On;
                     else
                     {
-                        var toggle = elements.FirstOrDefault(e => e.cell == cell && e.element is Switch).element as Switch
+                        var toggle = elements.FirstOrDefault(e => e.cell == cell && (e.element is Switch || e.element is CheckBox)).element
                             ?? throw new HostException($"no switch '{rest}' on the page");
-                        toggle.IsToggled = !toggle.IsToggled;
+                        if (toggle is CheckBox check) check.IsChecked = !check.IsChecked;
+                        else ((Switch)toggle).IsToggled = !((Switch)toggle).IsToggled;
                     }
                     break;
                 case "type":
                     int space = rest.IndexOf(' ');
                     string name = space < 0 ? rest : rest.Substring(0, space), text = space < 0 ? "" : rest.Substring(space + 1);
-                    var input = FindInput(page, elements, name);
-                    if (input is Entry entry)
+                    var box = AlertDialog.Shown.Select(d => d.View).OfType<Android.Widget.EditText>().LastOrDefault(b => b.Hint == name);
+                    if (box != null)
+                    {
+                        box.Text = text;
+                        break;
+                    }
+                    var input = FindInput(elements, name);
+                    if (input is Slider slider) slider.Value = double.Parse(text);
+                    else if (input is Entry entry)
                     {
                         entry.Text = text;
                         entry.SendCompleted();
@@ -476,6 +484,11 @@ namespace Host
                 tabs.CurrentPage = tab;
                 return;
             }
+            if (Named<Button>(elements, text) is Button named)
+            {
+                ((IButtonController)named).SendClicked();
+                return;
+            }
             var shown = elements.FirstOrDefault(e => Shows(e.element, text));
             if (shown.element == null) throw new HostException($"no '{text}' on the page");
             if (shown.cell?.Parent is ListView list)
@@ -494,19 +507,28 @@ namespace Host
             throw new HostException($"'{text}' does not respond to a tap");
         }
 
-        /// <summary>输入框：按 x:Name 或提示文字；“行/名字”或“行/序号”取列表中那一行里的</summary>
-        static InputView FindInput(Page page, List<(Element element, Cell cell)> elements, string name)
+        /// <summary>x:Name 为 name 的元素：页面与其中各个 XAML 视图（各有自己的名字范围）里找</summary>
+        static T Named<T>(List<(Element element, Cell cell)> elements, string name) where T : Element =>
+            elements.Select(e => e.element.FindByName<T>(name)).FirstOrDefault(e => e != null);
+
+        /// <summary>
+        /// 输入框（或滑块）：按 x:Name 或提示文字；“行/名字”或“行/序号”取列表中那一行里的，
+        /// “名字/序号”取 x:Name 为该名字的视图里的第几个
+        /// </summary>
+        static VisualElement FindInput(List<(Element element, Cell cell)> elements, string name)
         {
-            var inputs = elements.Where(e => e.element is Entry || e.element is Xamarin.Forms.Editor).ToList();
+            var inputs = elements.Where(e => e.element is InputView || e.element is Slider).ToList();
             int slash = name.IndexOf('/');
             if (slash >= 0)
             {
                 string row = name.Substring(0, slash);
                 name = name.Substring(slash + 1);
-                inputs = inputs.Where(i => i.cell != null && elements.Any(e => e.cell == i.cell && Shows(e.element, row))).ToList();
-                if (int.TryParse(name, out int index) && index >= 1 && index <= inputs.Count) return (InputView)inputs[index - 1].element;
+                var container = Named<Element>(elements, row);
+                inputs = container != null ? Elements(container).Where(e => e.element is InputView).ToList()
+                    : inputs.Where(i => i.cell != null && elements.Any(e => e.cell == i.cell && Shows(e.element, row))).ToList();
+                if (int.TryParse(name, out int index) && index >= 1 && index <= inputs.Count) return (VisualElement)inputs[index - 1].element;
             }
-            return (page.FindByName<InputView>(name) ?? inputs.Select(i => i.element).OfType<Entry>().FirstOrDefault(e => e.Placeholder == name) as InputView)
+            return (Named<VisualElement>(elements, name) ?? inputs.Select(i => i.element).OfType<Entry>().FirstOrDefault(e => e.Placeholder == name))
                 ?? throw new HostException($"no input '{name}' on the page");
         }
         #endregion

@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Concurrent;
 using System.Linq;
 using System.Text;
+using System.Threading;
+using Android.OS;
 
 namespace Host
 {
@@ -27,8 +30,20 @@ namespace Host
             }
             Console.WriteLine("data: " + host.DataFolder);
             Console.WriteLine(host.Screen());
-            for (string line; (line = Console.ReadLine()) != null;)
+            // 等下一条命令时主线程照常运行：延时与后台线程交回的消息随到随执行
+            var lines = new BlockingCollection<string>();
+            new Thread(() =>
             {
+                for (string line; (line = Console.ReadLine()) != null;) lines.Add(line);
+                lines.CompleteAdding();
+            }) { IsBackground = true }.Start();
+            while (!lines.IsCompleted)
+            {
+                if (!lines.TryTake(out var line, 20))
+                {
+                    Looper.MainLooper.RunUntilIdle(0);
+                    continue;
+                }
                 if (line.Trim().Length == 0) continue;
                 Console.WriteLine("> " + line.Trim());
                 Console.WriteLine(host.Run(line));
