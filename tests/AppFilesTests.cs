@@ -65,13 +65,6 @@ namespace Tests
                 return c.QueryScalars<string>(sql);
         }
 
-        static T Shown<T>(string name) where T : Element
-        {
-            Page page = Application.Current.MainPage;
-            while (page is IPageContainer<Page> container) page = container.CurrentPage;
-            return page.FindByName<T>(name);
-        }
-
         static IEnumerable<AView> Tree(AView view) =>
             view is Android.Views.ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Tree(group.GetChildAt(i))).Prepend(view) : new[] { view };
 
@@ -220,10 +213,8 @@ namespace Tests
             Assert.Contains("\n键盘前景色\n键盘背景色\n被按时的底色\n笔画颜色\n背景图\n", screen);
 
             Assert.Contains("A:0xFF  0xFF  slider 255\nR:0x00  0x00  slider 0\n", app.Run("tap 键盘前景色"));
-            var picker = Shown<ColorPickerView>("colorPicker");
-            picker.FindByName<Slider>("redSlider").Value = 255;
-            ((IButtonController)picker.FindByName<Button>("boxView")).SendClicked();
-            Assert.DoesNotContain("slider", app.Run("screen"));
+            app.Run("type redSlider 255");
+            Assert.DoesNotContain("slider", app.Run("tap boxView"));
             Assert.Equal(new[] { "-65536" }, Rows(theme, "select color from newStyle where name = 'color8'"));
 
             Assert.Contains("intent: android.intent.action.CHOOSER android.intent.extra.INTENT=android.intent.action.GET_CONTENT image/*", app.Run("tap 背景图"));
@@ -246,7 +237,7 @@ namespace Tests
             Assert.EndsWith("title: 主题信息", app.Run("tap 主题信息"));
             app.Run("back");
             // 不填新名字：用原名，不能覆盖原文件，加上“副本”
-            Assert.EndsWith("dialog: 通知 | 请输入新的主题名 | [确定] | [取消]", app.Run("tap 据此新建"));
+            Assert.EndsWith("dialog: 通知 | 请输入新的主题名 | [确定] | [取消] <系统默认主题:>", app.Run("tap 据此新建"));
             app.Run("tap 确定");
             app.Run("back");
             app.Run("back");
@@ -273,12 +264,9 @@ namespace Tests
             app.Run("back");
             Assert.EndsWith("title: 管理符号键盘\ntoolbar: [导出]\n- ( )  星=>☆\n- ( )  星=>★\n[全选]  [反选]  [置顶]  [删除]", app.Run("tap 符号键盘/管理"));
 
-            // 勾选格子里的复选框
-            void Check(string word) => Shown<ListView>("ItemsListView").ItemsSource.Cast<CheckItem>().Single(i => i.Word == word).Check = true;
-            Check("星=>★");
-            Assert.Contains("- ( )  星=>☆\n- (x)  星=>★", app.Run("screen"));
+            Assert.Contains("- ( )  星=>☆\n- (x)  星=>★", app.Run("toggle 星=>★"));
             Assert.Contains("- ( )  星=>★\n- ( )  星=>☆", app.Run("tap 置顶"));
-            Check("星=>☆");
+            app.Run("toggle 星=>☆");
             Assert.EndsWith("- ( )  星=>★\n[全选]  [反选]  [置顶]  [删除]", app.Run("tap 删除"));
             app.Run("tap 全选");
             Assert.Contains("android.intent.extra.STREAM=content://com.brarano.version4.fileprovider" + Path.Combine(app.DataFolder, "files", "导出文件.fydk"), app.Run("tap 导出"));
@@ -301,9 +289,9 @@ namespace Tests
             app.Run("tap 管理内容");
             app.Run("tap 自定义符号子键盘");
             Assert.EndsWith("title: 自定义符号子键盘\n<:“>  <:！>  <:：>\n<:《>  <:，>  <:@>\n<:；>  <:？>  <:”>\n<:、>  <:。>  <:》>", Settled(app));
-            ((Entry)Shown<LittleBoardSetView>("leftBoard").FindByName<Grid>("grid").Children[1]).Text = "【";
+            app.Run("type leftBoard/2 【");
             // 留空一格：右边不保存，仍是原来的
-            ((Entry)Shown<LittleBoardSetView>("rightBoard").FindByName<Grid>("grid").Children[1]).Text = " ";
+            app.Run("type rightBoard/2");
             Assert.Equal("“ 【 ：\t《 ， @", AppSet.Instance.getStr("LITTLE_BORAD_SET_KEY_LEFT"));
             Assert.Equal("； ？ ”\t、 。 》", AppSet.Instance.getStr("LITTLE_BORAD_SET_KEY_RIGHT"));
 
