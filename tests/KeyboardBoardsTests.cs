@@ -15,6 +15,13 @@ namespace Tests
     /// </summary>
     public class KeyboardBoardsTests
     {
+        /// <summary>新启动的键盘：核心处理器也是新的，如同新的进程</summary>
+        static global::Host.Host Ime()
+        {
+            CrossIMECoreHandler.Instance = null;
+            return global::Host.Host.Ime();
+        }
+
         /// <summary>屏幕上以 prefix 开头的一行（如 "candidates: "），没有时为 null</summary>
         static string Line(string screen, string prefix) => screen.Split('\n').FirstOrDefault(l => l.StartsWith(prefix));
 
@@ -34,7 +41,7 @@ namespace Tests
         [Fact]
         public void K8_EnglishBoardLettersSuggestionsAndNumberBoard()
         {
-            var host = global::Host.Host.Ime();
+            var host = Ime();
             AppSet.Instance.save("IS_ENGLISH_ASSOCIATE", true);
 
             Assert.Contains("q  w  e  r  t  y  u  i  o  p", host.Run("tap english"));
@@ -56,17 +63,19 @@ namespace Tests
             Assert.Contains("7  8  9", host.Run("tap number"));
             host.Run("tap 7");
             Assert.Contains("q  w  e", host.Run("tap return"));
+            Assert.StartsWith("candidates: h  ", Line(host.Run("tap h"), "candidates: "));
+            host.Run("tap space");
             host.Run("tap chinese");
             Assert.Contains("1  2  3", host.Run("tap number"));
             host.Run("tap 0");
             Assert.Contains("W  Z  U  I  V  C  S", host.Run("tap return"));
-            Assert.Equal("helloL \nA70|", host.Run("editor"));
+            Assert.Equal("helloL \nA7h 0|", host.Run("editor"));
         }
 
         [Fact]
         public void K9_LittleBoardsSymbolsRecentAndImportedSymbols()
         {
-            var host = global::Host.Host.Ime();
+            var host = Ime();
 
             host.Run("tap ，");
             host.Run("swipe ， ！");
@@ -93,7 +102,7 @@ namespace Tests
         [Fact]
         public void K10_EmojiEmotionAndCommonContentBoards()
         {
-            var host = global::Host.Host.Ime();
+            var host = Ime();
             ClipBoard.ClearData();
 
             Assert.Contains("表情  手势", host.Run("tap emoji"));
@@ -126,7 +135,7 @@ namespace Tests
         [Fact]
         public void K11_CursorBoardEditsAndClipboardHistory()
         {
-            var host = global::Host.Host.Ime();
+            var host = Ime();
             ClipBoard.ClearData();
             host.Editor.CommitText(new Java.Lang.String("hello world"), 1);
 
@@ -167,7 +176,7 @@ namespace Tests
         [Fact]
         public void K14_SetBoardSteppersChangeTheKeyboard()
         {
-            var host = global::Host.Host.Ime();
+            var host = Ime();
             host.Run("swipe N I");
             host.Run("tap space");
             var keyboard = WindowManager.Instance.Windows[0];
@@ -202,7 +211,7 @@ namespace Tests
         public void K14_SetBoardSwitchesBackupClipboardSettingsAndStatistics()
         {
             InputStatistician.Instance = null;
-            var host = global::Host.Host.Ime();
+            var host = Ime();
             // 三分钟各有上屏：2 字、1 字，之后一分钟的上屏把前一分钟的计数写下
             host.Run("swipe N I");
             host.Run("swipe H A O");
@@ -241,7 +250,7 @@ namespace Tests
         [Fact]
         public void EnglishLettersNeedTheSettingForSuggestions_WhichKeepTheTypedCaseAndCommitOnlyTheRest()
         {
-            var host = global::Host.Host.Ime();
+            var host = Ime();
             host.Run("tap english");
             Assert.Null(Line(host.Run("tap h"), "candidates: "));
 
@@ -257,7 +266,7 @@ namespace Tests
         [Fact]
         public void OnlyASymbolPairPutsTheCursorBetween_ABuiltInSymbolIsNotDeleted()
         {
-            var host = global::Host.Host.Ime();
+            var host = Ime();
             host.Run("tap symbol");
             host.Run("tap 英文");
             host.Run("tap (");

@@ -207,9 +207,13 @@ namespace FenroRa
 
 
 
+        /// <summary>
+        /// The function board is shown through this handler, so the English prefix typed so far
+        /// ends here too.
+        /// </summary>
         public override void openNumberKeyBoard(Action a)
         {
-            PlatformCoreHandler?.showFunctionBoard();
+            showFunctionBoard();
             PlatformCoreHandler?.openNumberKeyBoard(a);
         }
 
