@@ -17,31 +17,10 @@ namespace Tests
     /// </summary>
     public class AndroidTests
     {
-        /// <summary>
-        /// 启动输入法：新的数据文件夹、应用的 Assets，OnCreate、OnCreateInputView、附上空编辑框、OnWindowShown，
-        /// 然后运行主 Looper 直到空闲（期间布局）
-        /// </summary>
-        internal static (BraraNoInputMethodService ime, Editor editor) StartKeyboard()
-        {
-            foreach (var window in WindowManager.Instance.Windows.ToList()) WindowManager.Instance.RemoveViewImmediate(window);
-            Context.DataFolder = Directory.CreateTempSubdirectory("ime").FullName;
-            Context.AssetsFolder = Path.Combine(AppContext.BaseDirectory, "Assets");
-            Display.ScreenWidth = 1080;
-            Display.ScreenHeight = 2160;
-            var ime = new BraraNoInputMethodService();
-            ime.OnCreate();
-            ime.SetInputView(ime.OnCreateInputView());
-            var editor = new Editor();
-            ime.CurrentInputConnection = editor;
-            ime.OnWindowShown();
-            Looper.MainLooper.RunUntilIdle();
-            return (ime, editor);
-        }
-
         [Fact]
         public void KeyboardStartsWithFunctionBarAndChineseSwipeBoard()
         {
-            var screen = global::Host.Host.Ime().Screen();
+            var screen = Device.Ime().Screen();
 
             Assert.Equal(new[]
             {

@@ -18,28 +18,6 @@ namespace Tests
     /// </summary>
     public class AppFilesTests
     {
-        /// <summary>
-        /// 启动设置应用；IAppSet 是进程里的单例，记下了它建成时的设置，换上这个数据文件夹的。
-        /// 键盘的核心也是进程里的单例：应用先于键盘启动，还没有它（主题页的键盘预览会用到它）
-        /// </summary>
-        static global::Host.Host App(string file = null)
-        {
-            CrossIMECoreHandler.Instance = null;
-            CrossIMECoreHandler.initCoreHandler = null;
-            var app = global::Host.Host.App(file);
-            DependencyService.RegisterSingleton<IAppSet>(new version4.Droid.AppSet_Droid());
-            return app;
-        }
-
-        /// <summary>在应用的数据文件夹上打开键盘。核心是进程里的单例：先收起再显示，如同用户切到设置应用时键盘已收起</summary>
-        static global::Host.Host Keyboard(global::Host.Host app)
-        {
-            var ime = global::Host.Host.Ime(app.DataFolder);
-            ime.Run("hide");
-            ime.Run("show");
-            return ime;
-        }
-
         /// <summary>后台线程或延时之后的结果回到主 Looper 再看屏幕</summary>
         static string Settled(global::Host.Host host)
         {
@@ -75,7 +53,7 @@ namespace Tests
         [Fact]
         public void A6_TextDictionaryImportsItsWordsIntoCiku1_TheKeyboardFindsThem_ClearingImportedWordsRemovesThem()
         {
-            var app = App();
+            var app = Device.App();
             // 第二行不合任何格式：跳过，不报错
             File.WriteAllText(Path.Combine(Folder(app, "ImportFile"), "词.txt"), "'ce'shi 测试\n坏行\n");
             app.Run("tap tab_set.png");
@@ -91,7 +69,7 @@ namespace Tests
             Assert.EndsWith("dialog: 通知 | 词条文件已经导入完毕； | [确定]", screen);
             Assert.Equal(new[] { "测试" }, Rows(app, "ciku1.db", "select str from ci"));
 
-            var ime = Keyboard(app);
+            var ime = Device.Keyboard(app);
             ime.Run("swipe C E");
             ime.Run("swipe S P I");
             Assert.Contains("candidates: 测试", Settled(ime));
@@ -102,7 +80,7 @@ namespace Tests
             app.Run("tap 清空导入词");
             Assert.EndsWith("dialog: 通知 | 导入词已清空 | [确定]", Settled(app));
             Assert.Empty(Rows(app, "ciku1.db", "select str from ci"));
-            ime = Keyboard(app);
+            ime = Device.Keyboard(app);
             ime.Run("swipe C E");
             ime.Run("swipe S P I");
             Assert.DoesNotContain("测试", Settled(ime));
@@ -111,7 +89,7 @@ namespace Tests
         [Fact]
         public void A6_ContentFileGoesIntoItsFourTables_TheKeyboardBoardsAndFastContentShowIt()
         {
-            var app = App();
+            var app = Device.App();
             File.WriteAllText(Path.Combine(Folder(app, "ImportFile"), "内容.fydk"), "zfb=>支付宝账号\n表情=>(^_^)\n");
             app.Run("tap tab_set.png");
             app.Run("tap 管理文件");
@@ -127,7 +105,7 @@ namespace Tests
                 Assert.Equal(new[] { "表情=>(^_^)", "zfb=>支付宝账号" }, Rows(app, "ciku.db", $"select string from {table} order by fre desc"));
             Assert.Equal(new[] { "zfb=>支付宝账号" }, Rows(app, "ciku.db", "select string from fastcontent"));
 
-            var ime = Keyboard(app);
+            var ime = Device.Keyboard(app);
             Assert.Contains("最近  表情  zfb", ime.Run("tap symbol"));
             Assert.Contains("(^_^)", ime.Run("tap smile"));
             Assert.Contains("剪切板  表情  zfb", ime.Run("tap commoncontentbutton"));
@@ -141,42 +119,34 @@ namespace Tests
         [Fact]
         public void A6_LayoutFileIsAppliedOrEditedAndSaved_TheKeyboardIsBuiltWithIt()
         {
-            var factory = KeyFactory.Instance;
-            try
-            {
-                var app = App();
-                var file = Path.Combine(Folder(app, "ImportFile"), "布局.bj");
-                File.WriteAllText(file, Layout);
-                app.Run("tap tab_set.png");
-                app.Run("tap 管理文件");
-                Assert.EndsWith("- 编辑内容\n- 导入到键盘布局\n- 发送该文件\nprogress 0 %", app.Run("tap 布局.bj"));
-                Assert.EndsWith("dialog: 通知 | 键盘布局已导入。 | [确定]", app.Run("tap 导入到键盘布局"));
-                Assert.Contains("\nF  J  G  H  D  K  L\n", Keyboard(app).Screen());
+            var app = Device.App();
+            var file = Path.Combine(Folder(app, "ImportFile"), "布局.bj");
+            File.WriteAllText(file, Layout);
+            app.Run("tap tab_set.png");
+            app.Run("tap 管理文件");
+            Assert.EndsWith("- 编辑内容\n- 导入到键盘布局\n- 发送该文件\nprogress 0 %", app.Run("tap 布局.bj"));
+            Assert.EndsWith("dialog: 通知 | 键盘布局已导入。 | [确定]", app.Run("tap 导入到键盘布局"));
+            Assert.Contains("\nF  J  G  H  D  K  L\n", Device.Keyboard(app).Screen());
 
-                app.Run("tap 确定");
-                Assert.EndsWith("title: 编辑内容\ntoolbar: [保存]\n<" + Layout + ">", app.Run("tap 编辑内容"));
-                var edited = Layout.Replace("g、h", "h、g");
-                app.Run("type editor " + edited.Replace("\n", "\\n"));
-                Assert.EndsWith("dialog: 通知 | 键盘布局已导入。 | [确定]", app.Run("tap 保存"));
-                Assert.Equal(edited, File.ReadAllText(file));
-                Assert.Contains("\nF  J  H  G  D  K  L\n", Keyboard(app).Screen());
+            app.Run("tap 确定");
+            Assert.EndsWith("title: 编辑内容\ntoolbar: [保存]\n<" + Layout + ">", app.Run("tap 编辑内容"));
+            var edited = Layout.Replace("g、h", "h、g");
+            app.Run("type editor " + edited.Replace("\n", "\\n"));
+            Assert.EndsWith("dialog: 通知 | 键盘布局已导入。 | [确定]", app.Run("tap 保存"));
+            Assert.Equal(edited, File.ReadAllText(file));
+            Assert.Contains("\nF  J  H  G  D  K  L\n", Device.Keyboard(app).Screen());
 
-                // 不合规则的布局：提示失败，文件照存，键盘仍用上一个布局
-                app.Run("tap 确定");
-                app.Run("type editor " + edited.Replace("、p\n", "\n").Replace("\n", "\\n"));
-                Assert.EndsWith("dialog: 通知 | 键盘布局导入失败，第2行的键位数量过多。 | [确定]", app.Run("tap 保存"));
-                Assert.Equal(edited, AppSet.Instance.getStr("CURRENT_BJ"));
-            }
-            finally
-            {
-                KeyFactory.Instance = factory;
-            }
+            // 不合规则的布局：提示失败，文件照存，键盘仍用上一个布局
+            app.Run("tap 确定");
+            app.Run("type editor " + edited.Replace("、p\n", "\n").Replace("\n", "\\n"));
+            Assert.EndsWith("dialog: 通知 | 键盘布局导入失败，第2行的键位数量过多。 | [确定]", app.Run("tap 保存"));
+            Assert.Equal(edited, AppSet.Instance.getStr("CURRENT_BJ"));
         }
 
         [Fact]
         public void A6_DatabaseFileReplacesTheDictionary_IsSharedAndDeleted()
         {
-            var app = App();
+            var app = Device.App();
             var file = Path.Combine(Folder(app, "ImportFile"), "词库.db");
             File.Copy(Path.Combine(AppContext.BaseDirectory, "Assets", "ciku.db"), file);
             using (var c = new SQLiteConnection(file)) c.Execute("insert into ci values('测试', 'cA', 'ei', 500, '', 0)");
@@ -185,7 +155,7 @@ namespace Tests
             Assert.EndsWith("title: 选择操作\n- 导入到词库\n- 发送该文件\nprogress 0 %", app.Run("tap 词库.db"));
             Assert.EndsWith("dialog: 通知 | 词库已导入。 | [确定]", app.Run("tap 导入到词库"));
             Assert.Equal(new[] { "测试" }, Rows(app, "ciku.db", "select str from ci where str = '测试'"));
-            var ime = Keyboard(app);
+            var ime = Device.Keyboard(app);
             ime.Run("swipe C E");
             ime.Run("swipe S P I");
             Assert.Contains("candidates: 测试", Settled(ime));
@@ -203,7 +173,7 @@ namespace Tests
         [Fact]
         public void A7_DefaultThemeIsListed_ItsColourAndPictureAreSaved_ApplyingItReachesTheKeyboard_ExportAndCopy()
         {
-            var app = App();
+            var app = Device.App();
             app.Run("tap tab_set.png");
             Assert.EndsWith("title: 管理主题\ntoolbar: [编辑]  []\n- 系统默认主题.th", app.Run("tap 管理主题"));
             var theme = Path.Combine(Folder(app, "ThemeFile"), "系统默认主题.th");
@@ -228,7 +198,7 @@ namespace Tests
             Assert.EndsWith("dialog: 通知 | 已将系统默认主题.th设为当前主题 | [确定]", app.Run("tap 应用"));
             Assert.Equal("系统默认主题.th", AppSet.Instance.getStr("CURRENT_THEME"));
             Assert.Equal(count + 1, AppSet.Instance.getInt("THEME_CHANGE_COUNT"));
-            Keyboard(app);
+            Device.Keyboard(app);
             Assert.Equal(-65536, (int)KeyboardViews().OfType<Android.Widget.TextView>().First(v => v.Text == "W").Paint.Color);
             Assert.Equal(1024, KeyboardViews().Select(v => v.Background).OfType<Android.Graphics.Drawables.BitmapDrawable>().Single().Bitmap.Height);
 
@@ -247,7 +217,7 @@ namespace Tests
         [Fact]
         public void A8_EachContentKindIsAddedListedCheckedPutFirstDeletedAndExported_TheKeyboardShowsIt()
         {
-            var app = App();
+            var app = Device.App();
             app.Run("tap tab_set.png");
             app.Run("tap 管理内容");
             foreach (var (row, kind, text) in new[] { ("符号键盘", "星", "★"), ("符号键盘", "星", "☆"), ("颜文字键盘", "", "(^_^)"), ("常用短语键盘", "问候", "你好呀"), ("快捷文本", "ZFB", "支付宝账号") })
@@ -272,7 +242,7 @@ namespace Tests
             Assert.Contains("android.intent.extra.STREAM=content://com.brarano.version4.fileprovider" + Path.Combine(app.DataFolder, "files", "导出文件.fydk"), app.Run("tap 导出"));
             Assert.Equal("星=>★\n", File.ReadAllText(Path.Combine(app.DataFolder, "files", "导出文件.fydk")));
 
-            var ime = Keyboard(app);
+            var ime = Device.Keyboard(app);
             Assert.Contains("(^_^)", ime.Run("tap smile"));
             ime.Run("tap chinese");
             ime.Run("tap Z");
@@ -284,7 +254,7 @@ namespace Tests
         [Fact]
         public void A8_LittleBoardSetUpSavesSixCellsEachSide_TheKeyboardsLittleBoardsShowThem()
         {
-            var app = App();
+            var app = Device.App();
             app.Run("tap tab_set.png");
             app.Run("tap 管理内容");
             app.Run("tap 自定义符号子键盘");
@@ -295,7 +265,7 @@ namespace Tests
             Assert.Equal("“ 【 ：\t《 ， @", AppSet.Instance.getStr("LITTLE_BORAD_SET_KEY_LEFT"));
             Assert.Equal("； ？ ”\t、 。 》", AppSet.Instance.getStr("LITTLE_BORAD_SET_KEY_RIGHT"));
 
-            var ime = Keyboard(app);
+            var ime = Device.Keyboard(app);
             ime.Run("drag ， up");
             ime.Run("drag 。 up");
             ime.Run("drag ， left");
@@ -314,7 +284,7 @@ namespace Tests
                 c.Execute("create table themeInfo(time text, themeName text, version text, authorName text, email text, brief text, config text)");
                 c.Execute("insert into themeInfo values('2024-01-01', '红字', '1.0', '作者甲', 'a@mail.example', '红色的字', '')");
             }
-            var app = App(theme);
+            var app = Device.App(theme);
             Assert.Equal("tabs: tab_info.png  [tab_set.png]\ntitle: 管理主题\ntoolbar: [编辑]  []\n- 分享.th", app.Screen());
             Assert.Equal(File.ReadAllBytes(theme), File.ReadAllBytes(Path.Combine(Folder(app, "ThemeFile"), "分享.th")));
             Loaded(app, "tap 分享.th");
@@ -322,7 +292,7 @@ namespace Tests
 
             var words = Path.Combine(shared, "分享.txt");
             File.WriteAllText(words, "'ce'shi 测试\n");
-            app = App(words);
+            app = Device.App(words);
             Assert.Equal("tabs: tab_info.png  [tab_set.png]\ntitle: 管理文件\ntoolbar: [编辑]  []\n- 分享.txt", app.Screen());
             Assert.Equal("'ce'shi 测试\n", File.ReadAllText(Path.Combine(Folder(app, "ImportFile"), "分享.txt")));
         }
@@ -357,7 +327,7 @@ namespace Tests
         [Fact]
         public void ContentEntriesRefuseLongClassesEmptyTextAndNonLetterCodes()
         {
-            var app = App();
+            var app = Device.App();
             app.Run("tap tab_set.png");
             app.Run("tap 管理内容");
             app.Run("type 符号键盘/1 四个字的");

@@ -13,28 +13,6 @@ namespace Tests
     /// </summary>
     public class AppTests
     {
-        /// <summary>
-        /// 启动设置应用。平台服务是 DependencyService 在进程里的单例，AppSet_Droid 记下了它建成时的设置；
-        /// 设备上只有一个数据文件夹，这里每个测试换一个，所以换上新的
-        /// </summary>
-        internal static global::Host.Host App()
-        {
-            var app = global::Host.Host.App();
-            DependencyService.RegisterSingleton<IAppSet>(new version4.Droid.AppSet_Droid());
-            return app;
-        }
-
-        /// <summary>
-        /// 在应用的数据文件夹上打开键盘。核心是进程里的单例：先收起再显示，如同用户切到设置应用时键盘已收起
-        /// </summary>
-        static global::Host.Host Keyboard(global::Host.Host app)
-        {
-            var ime = global::Host.Host.Ime(app.DataFolder);
-            ime.Run("hide");
-            ime.Run("show");
-            return ime;
-        }
-
         /// <summary>候选在后台线程上查出，等它回到主 Looper 再看屏幕</summary>
         static string Settled(global::Host.Host ime)
         {
@@ -47,7 +25,7 @@ namespace Tests
         [Fact]
         public void A1_AppStartsOnItsTwoTabs_RowsOpenTheirPages_BackReturns()
         {
-            var app = App();
+            var app = Device.App();
             Assert.Equal("tabs: [tab_info.png]  tab_set.png\ntitle: 信息\n- 启用方法\n- 使用教程\n- 捐赠名单\n- 前往论坛\n- 联系岁寒\n- 关于岁寒", app.Screen());
 
             Assert.Equal("tabs: tab_info.png  [tab_set.png]\ntitle: 设置\n- 输入设置\n- 管理内容\n- 管理文件\n- 管理主题\n- 错误报告", app.Run("tap tab_set.png"));
@@ -59,7 +37,7 @@ namespace Tests
         [Fact]
         public void A2_InformationPagesReachThePlatform()
         {
-            var app = App();
+            var app = Device.App();
             Assert.EndsWith("- 激活岁寒输入法\n- 将岁寒输入法设为默认", app.Run("tap 启用方法"));
             Assert.EndsWith("intent: android.settings.INPUT_METHOD_SETTINGS", app.Run("tap 激活岁寒输入法"));
             Assert.EndsWith("keyboard picker shown", app.Run("tap 将岁寒输入法设为默认"));
@@ -82,7 +60,7 @@ namespace Tests
         [Fact]
         public void A3_InputSwitchesSaveTheirKeys_AndTheKeyboardAssociatesSpaceSendsAndSuggestsEnglish()
         {
-            var app = App();
+            var app = Device.App();
             app.Run("tap tab_set.png");
             app.Run("tap 输入设置");
             app.Run("toggle 中文联想");
@@ -92,7 +70,7 @@ namespace Tests
             Assert.True(AppSet.Instance.getBoolean("IS_ENGLISH_ASSOCIATE"));
             Assert.True(AppSet.Instance.getBoolean("IS_USING_SPACE_SEND_WORD"));
 
-            var ime = Keyboard(app);
+            var ime = Device.Keyboard(app);
             ime.Run("swipe N I");
             Settled(ime);
             ime.Run("tap 你");
@@ -110,14 +88,14 @@ namespace Tests
         [Fact]
         public void A4_FuzzySwitchSavesBlurKey_AndTheKeyboardsNextQueryUsesIt()
         {
-            var app = App();
+            var app = Device.App();
             app.Run("tap tab_set.png");
             app.Run("tap 输入设置");
             app.Run("tap 模糊音设置");
             Assert.Contains("- zh = z  (on)", app.Run("toggle zh = z"));
             Assert.Equal("00100000000", AppSet.Instance.getStr("BLUR_KEY"));
 
-            var ime = Keyboard(app);
+            var ime = Device.Keyboard(app);
             ime.Run("swipe Z I");
             Assert.StartsWith("pinyin: zui\ncandidates: 最  追", Settled(ime));
         }
@@ -125,7 +103,7 @@ namespace Tests
         [Fact]
         public void A5_BackupWritesTheLayoutIntoTheImportFolder_AndItsFilePageListsIt()
         {
-            var app = App();
+            var app = Device.App();
             app.Run("tap tab_set.png");
             app.Run("tap 输入设置");
             var dialog = app.Run("tap 备份当前布局").Split('\n').Last();
@@ -140,7 +118,7 @@ namespace Tests
         [Fact]
         public void FuzzyPairsKeepTheirPlacesInBlurKey_AndThePageShowsTheSavedOnes()
         {
-            var app = App();
+            var app = Device.App();
             app.Run("tap tab_set.png");
             app.Run("tap 输入设置");
             app.Run("tap 模糊音设置");
@@ -159,7 +137,7 @@ namespace Tests
         [Fact]
         public void BackupWritesTheAppliedCustomLayout()
         {
-            var app = App();
+            var app = Device.App();
             AppSet.Instance.save("CURRENT_BJ", "自定义的布局");
             app.Run("tap tab_set.png");
             app.Run("tap 输入设置");
@@ -170,7 +148,7 @@ namespace Tests
         [Fact]
         public void A9_ErrorReportShowsTheLastReport()
         {
-            var app = App();
+            var app = Device.App();
             ErrorReporter.Report("第一个错误");
             ErrorReporter.Report(new System.InvalidOperationException("第二个错误"));
             app.Run("tap tab_set.png");
@@ -184,7 +162,7 @@ namespace Tests
         [Fact]
         public void LeavingTheSwitchPagesUnchangedKeepsTheSettings()
         {
-            var app = App();
+            var app = Device.App();
             AppSet.Instance.save("IS_ENGLISH_ASSOCIATE", true);
             AppSet.Instance.save("BLUR_KEY", "00010000000");
             app.Run("tap tab_set.png");

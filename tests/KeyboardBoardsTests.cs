@@ -15,13 +15,6 @@ namespace Tests
     /// </summary>
     public class KeyboardBoardsTests
     {
-        /// <summary>新启动的键盘：核心处理器也是新的，如同新的进程</summary>
-        static global::Host.Host Ime()
-        {
-            CrossIMECoreHandler.Instance = null;
-            return global::Host.Host.Ime();
-        }
-
         /// <summary>屏幕上以 prefix 开头的一行（如 "candidates: "），没有时为 null</summary>
         static string Line(string screen, string prefix) => screen.Split('\n').FirstOrDefault(l => l.StartsWith(prefix));
 
@@ -41,7 +34,7 @@ namespace Tests
         [Fact]
         public void K8_EnglishBoardLettersSuggestionsAndNumberBoard()
         {
-            var host = Ime();
+            var host = Device.Ime();
             AppSet.Instance.save("IS_ENGLISH_ASSOCIATE", true);
 
             Assert.Contains("q  w  e  r  t  y  u  i  o  p", host.Run("tap english"));
@@ -75,7 +68,7 @@ namespace Tests
         [Fact]
         public void K9_LittleBoardsSymbolsRecentAndImportedSymbols()
         {
-            var host = Ime();
+            var host = Device.Ime();
 
             host.Run("tap ，");
             host.Run("swipe ， ！");
@@ -102,7 +95,7 @@ namespace Tests
         [Fact]
         public void K10_EmojiEmotionAndCommonContentBoards()
         {
-            var host = Ime();
+            var host = Device.Ime();
             ClipBoard.ClearData();
 
             Assert.Contains("表情  手势", host.Run("tap emoji"));
@@ -135,7 +128,7 @@ namespace Tests
         [Fact]
         public void K11_CursorBoardEditsAndClipboardHistory()
         {
-            var host = Ime();
+            var host = Device.Ime();
             ClipBoard.ClearData();
             host.Editor.CommitText(new Java.Lang.String("hello world"), 1);
 
@@ -176,7 +169,7 @@ namespace Tests
         [Fact]
         public void K14_SetBoardSteppersChangeTheKeyboard()
         {
-            var host = Ime();
+            var host = Device.Ime();
             host.Run("swipe N I");
             host.Run("tap space");
             var keyboard = WindowManager.Instance.Windows[0];
@@ -210,8 +203,7 @@ namespace Tests
         [Fact]
         public void K14_SetBoardSwitchesBackupClipboardSettingsAndStatistics()
         {
-            InputStatistician.Instance = null;
-            var host = Ime();
+            var host = Device.Ime();
             // 三分钟各有上屏：2 字、1 字，之后一分钟的上屏把前一分钟的计数写下
             host.Run("swipe N I");
             host.Run("swipe H A O");
@@ -250,7 +242,7 @@ namespace Tests
         [Fact]
         public void EnglishLettersNeedTheSettingForSuggestions_WhichKeepTheTypedCaseAndCommitOnlyTheRest()
         {
-            var host = Ime();
+            var host = Device.Ime();
             host.Run("tap english");
             Assert.Null(Line(host.Run("tap h"), "candidates: "));
 
@@ -266,7 +258,7 @@ namespace Tests
         [Fact]
         public void OnlyASymbolPairPutsTheCursorBetween_ABuiltInSymbolIsNotDeleted()
         {
-            var host = Ime();
+            var host = Device.Ime();
             host.Run("tap symbol");
             host.Run("tap 英文");
             host.Run("tap (");

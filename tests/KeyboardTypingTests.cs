@@ -20,15 +20,11 @@ namespace Tests
 
         public KeyboardTypingTests()
         {
-            // 如同新启动的进程：新的输入核心与默认键位
-            CrossIMECoreHandler.Instance = null;
-            KeyFactory.Instance = new KeyFactory();
-            host = global::Host.Host.Ime();
+            host = Device.Ime();
         }
 
         public void Dispose()
         {
-            KeyFactory.Instance = new KeyFactory();
             Assert.Equal("", new ErrorReportFlie().readToEnd());
         }
 

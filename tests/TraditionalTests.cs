@@ -33,7 +33,7 @@ namespace Tests
         [Fact]
         public void TraditionalSwitchShowsAndCommitsOpenCCForms()
         {
-            var host = global::Host.Host.Ime();
+            var host = Device.Ime();
 
             Assert.Contains("使用繁体  (on)", ToggleTraditional(host, "(off)"));
             Assert.Equal("candidates: 頭髮  頭  down", TypeTouFa(host));

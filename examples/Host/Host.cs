@@ -119,8 +119,8 @@ namespace Host
                 case "longpress":
                     at = Center(Find(rest));
                     Touch(MotionEventActions.Down, at);
-                    // 按住：长按在 500 毫秒后触发，之后的重复（如删除）一直到抬起
-                    Looper.MainLooper.RunUntilIdle(1000, 1300);
+                    // 按住一两秒：长按在 500 毫秒后触发，之后的重复（如删除）一直到抬起
+                    Looper.MainLooper.RunUntilIdle(1500, 2000);
                     Touch(MotionEventActions.Up, at);
                     break;
                 case "swipe":
@@ -139,12 +139,14 @@ namespace Host
                     if (words.Length != 3) throw new HostException("drag LABEL up|down|left|right");
                     var view = Find(words[1]);
                     var from = Center(view);
+                    // 拖出键外，至少屏幕宽度的六分之一（小于十分之一的移动不算滑动）
+                    float dy = Math.Max(view.Height * 1.5f, Display.ScreenWidth / 6f), dx = Math.Max(view.Width * 1.5f, Display.ScreenWidth / 6f);
                     var to = words[2] switch
                     {
-                        "up" => (from.x, from.y - view.Height * 1.5f),
-                        "down" => (from.x, from.y + view.Height * 1.5f),
-                        "left" => (from.x - view.Width * 1.5f, from.y),
-                        "right" => (from.x + view.Width * 1.5f, from.y),
+                        "up" => (from.x, from.y - dy),
+                        "down" => (from.x, from.y + dy),
+                        "left" => (from.x - dx, from.y),
+                        "right" => (from.x + dx, from.y),
                         _ => throw new HostException("drag LABEL up|down|left|right")
                     };
                     Touch(MotionEventActions.Down, from);

@@ -94,6 +94,12 @@ namespace Android.OS
             }
         }
 
+        /// <summary>丢掉排队的消息，如同进程结束（测试换一台新设备时）</summary>
+        public void Quit()
+        {
+            lock (queue) queue.Clear();
+        }
+
         int NextDueIndexLocked() => queue.FindIndex(m => m.due <= clock.ElapsedMilliseconds);
 
         sealed class LooperContext : SynchronizationContext
