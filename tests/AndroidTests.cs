@@ -1,13 +1,3 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
-using Android.Content;
-using Android.OS;
-using Android.Views;
-using Android.Views.InputMethods;
-using DroidLib;
-using version4.Droid;
 using Xunit;
 
 namespace Tests
