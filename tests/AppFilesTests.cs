@@ -8,7 +8,6 @@ using FenroRa;
 using SQLite;
 using Xamarin.Forms;
 using Xunit;
-using AView = Android.Views.View;
 
 namespace Tests
 {
@@ -18,18 +17,11 @@ namespace Tests
     /// </summary>
     public class AppFilesTests
     {
-        /// <summary>后台线程或延时之后的结果回到主 Looper 再看屏幕</summary>
-        static string Settled(global::Host.Host host)
-        {
-            Looper.MainLooper.RunUntilIdle(1000);
-            return host.Screen();
-        }
-
         /// <summary>主题编辑页：编辑项在一个延时之后由后台线程加出</summary>
         static string Loaded(global::Host.Host app, string tap)
         {
             string screen = app.Run(tap);
-            for (int i = 0; i < 50 && !screen.Contains("背景图"); i++) screen = Settled(app);
+            for (int i = 0; i < 50 && !screen.Contains("背景图"); i++) screen = Device.Settled(app);
             return screen;
         }
 
@@ -43,10 +35,6 @@ namespace Tests
                 return c.QueryScalars<string>(sql);
         }
 
-        static IEnumerable<AView> Tree(AView view) =>
-            view is Android.Views.ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Tree(group.GetChildAt(i))).Prepend(view) : new[] { view };
-
-        static IEnumerable<AView> KeyboardViews() => Android.Views.WindowManager.Instance.Windows.SelectMany(Tree);
 
         const string Layout = "w、z、u、i、v、c、s\nq、y、a、o、e、r、p\nf、j、g、h、d、k、l\n[]、t、x、b、n、m、[]\n";
 
@@ -64,7 +52,7 @@ namespace Tests
             app.Run("back");
 
             app.Run("tap 格式1：'pin'yin 拼音");
-            var screen = Settled(app);
+            var screen = Device.Settled(app);
             Assert.DoesNotContain("progress", screen);
             Assert.EndsWith("dialog: 通知 | 词条文件已经导入完毕； | [确定]", screen);
             Assert.Equal(new[] { "测试" }, Rows(app, "ciku1.db", "select str from ci"));
@@ -72,18 +60,18 @@ namespace Tests
             var ime = Device.Keyboard(app);
             ime.Run("swipe C E");
             ime.Run("swipe S P I");
-            Assert.Contains("candidates: 测试", Settled(ime));
+            Assert.Contains("candidates: 测试", Device.Settled(ime));
 
             app.Run("back");
             app.Run("back");
             app.Run("tap 管理内容");
             app.Run("tap 清空导入词");
-            Assert.EndsWith("dialog: 通知 | 导入词已清空 | [确定]", Settled(app));
+            Assert.EndsWith("dialog: 通知 | 导入词已清空 | [确定]", Device.Settled(app));
             Assert.Empty(Rows(app, "ciku1.db", "select str from ci"));
             ime = Device.Keyboard(app);
             ime.Run("swipe C E");
             ime.Run("swipe S P I");
-            Assert.DoesNotContain("测试", Settled(ime));
+            Assert.DoesNotContain("测试", Device.Settled(ime));
         }
 
         [Fact]
@@ -113,7 +101,7 @@ namespace Tests
             ime.Run("tap Z");
             ime.Run("tap F");
             ime.Run("tap B");
-            Assert.Contains("candidates: 支付宝账号", Settled(ime));
+            Assert.Contains("candidates: 支付宝账号", Device.Settled(ime));
         }
 
         [Fact]
@@ -158,7 +146,7 @@ namespace Tests
             var ime = Device.Keyboard(app);
             ime.Run("swipe C E");
             ime.Run("swipe S P I");
-            Assert.Contains("candidates: 测试", Settled(ime));
+            Assert.Contains("candidates: 测试", Device.Settled(ime));
 
             app.Run("tap 确定");
             Assert.EndsWith("intent: android.intent.action.CHOOSER android.intent.extra.INTENT=android.intent.action.SEND */* android.intent.extra.TITLE= "
@@ -188,7 +176,7 @@ namespace Tests
             Assert.Equal(new[] { "-65536" }, Rows(theme, "select color from newStyle where name = 'color8'"));
 
             Assert.Contains("intent: android.intent.action.CHOOSER android.intent.extra.INTENT=android.intent.action.GET_CONTENT image/*", app.Run("tap 背景图"));
-            Settled(app);
+            Device.Settled(app);
             // 背景图存为 1024 高
             byte[] picture;
             using (var c = new SQLiteConnection(theme)) picture = c.ExecuteScalar<byte[]>("select content from picture where key = 'background'");
@@ -199,8 +187,8 @@ namespace Tests
             Assert.Equal("系统默认主题.th", AppSet.Instance.getStr("CURRENT_THEME"));
             Assert.Equal(count + 1, AppSet.Instance.getInt("THEME_CHANGE_COUNT"));
             Device.Keyboard(app);
-            Assert.Equal(-65536, (int)KeyboardViews().OfType<Android.Widget.TextView>().First(v => v.Text == "W").Paint.Color);
-            Assert.Equal(1024, KeyboardViews().Select(v => v.Background).OfType<Android.Graphics.Drawables.BitmapDrawable>().Single().Bitmap.Height);
+            Assert.Equal(-65536, (int)Device.Views().OfType<Android.Widget.TextView>().First(v => v.Text == "W").Paint.Color);
+            Assert.Equal(1024, Device.Views().Select(v => v.Background).OfType<Android.Graphics.Drawables.BitmapDrawable>().Single().Bitmap.Height);
 
             app.Run("tap 确定");
             Assert.EndsWith("android.intent.extra.STREAM=content://com.brarano.version4.fileprovider" + theme + " android.intent.extra.TITLE=Share", app.Run("tap 导出"));
@@ -248,7 +236,7 @@ namespace Tests
             ime.Run("tap Z");
             ime.Run("tap F");
             ime.Run("tap B");
-            Assert.Contains("candidates: 支付宝账号", Settled(ime));
+            Assert.Contains("candidates: 支付宝账号", Device.Settled(ime));
         }
 
         [Fact]
@@ -258,7 +246,7 @@ namespace Tests
             app.Run("tap tab_set.png");
             app.Run("tap 管理内容");
             app.Run("tap 自定义符号子键盘");
-            Assert.EndsWith("title: 自定义符号子键盘\n<:“>  <:！>  <:：>\n<:《>  <:，>  <:@>\n<:；>  <:？>  <:”>\n<:、>  <:。>  <:》>", Settled(app));
+            Assert.EndsWith("title: 自定义符号子键盘\n<:“>  <:！>  <:：>\n<:《>  <:，>  <:@>\n<:；>  <:？>  <:”>\n<:、>  <:。>  <:》>", Device.Settled(app));
             app.Run("type leftBoard/2 【");
             // 留空一格：右边不保存，仍是原来的
             app.Run("type rightBoard/2");

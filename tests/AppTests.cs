@@ -13,13 +13,6 @@ namespace Tests
     /// </summary>
     public class AppTests
     {
-        /// <summary>候选在后台线程上查出，等它回到主 Looper 再看屏幕</summary>
-        static string Settled(global::Host.Host ime)
-        {
-            Looper.MainLooper.RunUntilIdle(1000);
-            return ime.Screen();
-        }
-
         static string ImportFolder(global::Host.Host app) => Path.Combine(app.DataFolder, "external", "ImportFile");
 
         [Fact]
@@ -72,9 +65,9 @@ namespace Tests
 
             var ime = Device.Keyboard(app);
             ime.Run("swipe N I");
-            Settled(ime);
+            Device.Settled(ime);
             ime.Run("tap 你");
-            Assert.StartsWith("candidates: 们  好", Settled(ime));
+            Assert.StartsWith("candidates: 们  好", Device.Settled(ime));
             ime.Run("tap space");
             Assert.Equal("你们|", ime.Run("editor"));
 
@@ -82,7 +75,7 @@ namespace Tests
             ime.Run("tap h");
             ime.Run("tap e");
             ime.Run("tap l");
-            Assert.StartsWith("candidates: hel  help  hello", Settled(ime));
+            Assert.StartsWith("candidates: hel  help  hello", Device.Settled(ime));
         }
 
         [Fact]
@@ -97,7 +90,7 @@ namespace Tests
 
             var ime = Device.Keyboard(app);
             ime.Run("swipe Z I");
-            Assert.StartsWith("pinyin: zui\ncandidates: 最  追", Settled(ime));
+            Assert.StartsWith("pinyin: zui\ncandidates: 最  追", Device.Settled(ime));
         }
 
         [Fact]

@@ -110,7 +110,8 @@ namespace Tests
                 day = await statistician.read(0);
             }
             Assert.Equal(5, day.Single(d => d.Time == minute - 2).Number);
-            Assert.Equal(0, day.Single(d => d.Time == minute - 1).Number);
+            // 其余各分钟为 0（一分钟落在整点上时序列到它为止，所以不看它后面的那一分钟）
+            Assert.All(day.Where(d => d.Time != minute - 2), d => Assert.Equal(0, d.Number));
             Assert.Equal(3, statistician.Number);
             InputStatistician.Release();
         }

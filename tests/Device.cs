@@ -1,6 +1,10 @@
+using System.Collections.Generic;
+using System.Linq;
 using Android.OS;
+using Android.Views;
 using FenroRa;
 using Xamarin.Forms;
+using View = Android.Views.View;
 
 namespace Tests
 {
@@ -42,5 +46,18 @@ namespace Tests
             ime.Run("show");
             return ime;
         }
+
+        /// <summary>后台线程上查出或延时之后的结果回到主 Looper，再看屏幕</summary>
+        public static string Settled(global::Host.Host host)
+        {
+            Looper.MainLooper.RunUntilIdle(1000);
+            return host.Screen();
+        }
+
+        /// <summary>各窗口里的全部视图</summary>
+        public static IEnumerable<View> Views() => WindowManager.Instance.Windows.SelectMany(Tree);
+
+        static IEnumerable<View> Tree(View view) =>
+            view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Tree(group.GetChildAt(i))).Prepend(view) : new[] { view };
     }
 }

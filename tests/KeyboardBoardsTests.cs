@@ -18,11 +18,8 @@ namespace Tests
         /// <summary>屏幕上以 prefix 开头的一行（如 "candidates: "），没有时为 null</summary>
         static string Line(string screen, string prefix) => screen.Split('\n').FirstOrDefault(l => l.StartsWith(prefix));
 
-        static IEnumerable<View> Tree(View view) =>
-            view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Tree(group.GetChildAt(i))).Prepend(view) : new[] { view };
-
         static T Shown<T>(Func<T, bool> match = null) where T : View =>
-            WindowManager.Instance.Windows.SelectMany(Tree).OfType<T>().Last(v => v.Width > 0 && (match?.Invoke(v) ?? true));
+            Device.Views().OfType<T>().Last(v => v.Width > 0 && (match?.Invoke(v) ?? true));
 
         static (int x, int y, int right, int bottom) Bounds(View view)
         {

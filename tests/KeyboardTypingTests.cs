@@ -44,10 +44,7 @@ namespace Tests
 
         static List<string> Candidates(string screen) => Lines(screen, "candidates: ").SelectMany(l => l.Split("  ")).ToList();
 
-        static IEnumerable<View> Tree(View view) =>
-            view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Tree(group.GetChildAt(i))).Prepend(view) : new[] { view };
-
-        static List<ChineseInputButton> Keys() => WindowManager.Instance.Windows.SelectMany(Tree).OfType<ChineseInputButton>().ToList();
+        static List<ChineseInputButton> Keys() => Device.Views().OfType<ChineseInputButton>().ToList();
 
         [Fact]
         public void K2_SwipedSyllablesShowTheSentenceFirst_TapAndSpaceCommit_TheNewPhraseIsLearned()
@@ -90,7 +87,7 @@ namespace Tests
 
             // 按住删除键，看见接连删了两个（点按在抬起时才删一个）就抬起：抬起就停
             host.Editor.CommitText(new Java.Lang.String("一二三四五六七八九十"), 1);
-            var delete = WindowManager.Instance.Windows.SelectMany(Tree).OfType<SHButton>().Single(b => b.IconItem == ThemePictureItem.DELETE_BUTTON);
+            var delete = Device.Views().OfType<SHButton>().Single(b => b.IconItem == ThemePictureItem.DELETE_BUTTON);
             var at = new int[2];
             delete.GetLocationOnScreen(at);
             WindowManager.Instance.Touch(MotionEventActions.Down, at[0] + 1, at[1] + 1);
