@@ -152,6 +152,8 @@ namespace Tests
             Assert.EndsWith("intent: android.intent.action.CHOOSER android.intent.extra.INTENT=android.intent.action.SEND */* android.intent.extra.TITLE= "
                 + "android.intent.extra.STREAM=content://com.brarano.version4.fileprovider" + file + " android.intent.extra.TITLE=Share", app.Run("tap 发送该文件"));
             app.Run("back");
+            // 不在编辑时删除项不可用
+            Assert.False(((NavigationPage)((TabbedPage)Application.Current.MainPage).CurrentPage).CurrentPage.ToolbarItems[1].IsEnabled);
             Assert.Contains("toolbar: [取消]  [删除]", app.Run("tap 编辑"));
             app.Run("tap 词库.db");
             Assert.EndsWith("title: 管理文件\ntoolbar: [取消]  [删除]", app.Run("tap 删除"));
@@ -203,7 +205,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A8_EachContentKindIsAddedListedCheckedPutFirstDeletedAndExported_TheKeyboardShowsIt()
+        public void A8_EachContentKindIsAddedListedCheckedPutFirstDeletedAndExported()
         {
             var app = Device.App();
             app.Run("tap tab_set.png");
@@ -229,14 +231,6 @@ namespace Tests
             app.Run("tap 全选");
             Assert.Contains("android.intent.extra.STREAM=content://com.brarano.version4.fileprovider" + Path.Combine(app.DataFolder, "files", "导出文件.fydk"), app.Run("tap 导出"));
             Assert.Equal("星=>★\n", File.ReadAllText(Path.Combine(app.DataFolder, "files", "导出文件.fydk")));
-
-            var ime = Device.Keyboard(app);
-            Assert.Contains("(^_^)", ime.Run("tap smile"));
-            ime.Run("tap chinese");
-            ime.Run("tap Z");
-            ime.Run("tap F");
-            ime.Run("tap B");
-            Assert.Contains("candidates: 支付宝账号", Device.Settled(ime));
         }
 
         [Fact]

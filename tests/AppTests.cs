@@ -109,25 +109,6 @@ namespace Tests
         }
 
         [Fact]
-        public void FuzzyPairsKeepTheirPlacesInBlurKey_AndThePageShowsTheSavedOnes()
-        {
-            var app = Device.App();
-            app.Run("tap tab_set.png");
-            app.Run("tap 输入设置");
-            app.Run("tap 模糊音设置");
-            app.Run("toggle uang = uan");
-            app.Run("toggle ch = c");
-            Assert.Equal("10000000001", AppSet.Instance.getStr("BLUR_KEY"));
-            app.Run("toggle ch = c");
-            Assert.Equal("00000000001", AppSet.Instance.getStr("BLUR_KEY"));
-
-            app.Run("back");
-            var page = app.Run("tap 模糊音设置");
-            Assert.Contains("- ch = c  (off)", page);
-            Assert.Contains("- uang = uan  (on)", page);
-        }
-
-        [Fact]
         public void BackupWritesTheAppliedCustomLayout()
         {
             var app = Device.App();

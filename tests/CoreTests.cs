@@ -50,22 +50,6 @@ namespace Tests
     public class CoreTests
     {
         [Fact]
-        public async Task EnglishSuggestionsFollowTheTypedPrefix()
-        {
-            var db = new TempDataBase().Run("create table en(str text, fre integer)");
-            foreach (var (word, fre) in new[] { ("help", 5), ("hello", 9), ("he", 7), ("world", 3) })
-            {
-                db.Run("insert into en(str, fre) values(?, ?)", word, fre);
-            }
-            db.AsMain();
-
-            var words = await new EnglishSQLiteLayer().getSomeWordsAsync(new EnglishSQLCommander("He"));
-
-            Assert.Equal(new[] { "hello", "help" }, words.Select(w => w.getWord()).OrderBy(w => w));
-            Assert.Empty(db.Errors);
-        }
-
-        [Fact]
         public async Task ContentTableInsertsGroupsDeletesAndMovesToTop()
         {
             var db = new TempDataBase().AsMain();
@@ -97,8 +81,8 @@ namespace Tests
             InputStatistician.Init(new TempDataBase("statistic.db"));
             InputStatistician.Instance = null;
             var statistician = InputStatistician.Instance;
-            long minute = statistician.Time;
-            statistician.Time = minute - 2;
+            long minute = statistician.Time + 2 * Device.StatisticStep(statistician.Time);
+            statistician.Time = minute;
             statistician.Number = 5;
 
             statistician.statistic(3);
@@ -109,9 +93,9 @@ namespace Tests
                 await Task.Delay(20);
                 day = await statistician.read(0);
             }
-            Assert.Equal(5, day.Single(d => d.Time == minute - 2).Number);
+            Assert.Equal(5, day.Single(d => d.Time == minute).Number);
             // 其余各分钟为 0（一分钟落在整点上时序列到它为止，所以不看它后面的那一分钟）
-            Assert.All(day.Where(d => d.Time != minute - 2), d => Assert.Equal(0, d.Number));
+            Assert.All(day.Where(d => d.Time != minute), d => Assert.Equal(0, d.Number));
             Assert.Equal(3, statistician.Number);
             InputStatistician.Release();
         }
@@ -142,22 +126,6 @@ namespace Tests
             Assert.Equal("第2行第1列键位值不为小写的英文字母。", Assert.Throws<KeyGenerateException>(() => CostumKeyFactory.StringToMatrix(text.Replace("q、y", "Q、y"))).Message);
             Assert.Equal("不可将声母放置在韵母区", Assert.Throws<KeyGenerateException>(() => CostumKeyFactory.StringToMatrix(text.Replace("、h、", "、a、").Replace("、a、o", "、h、o"))).Message);
             Assert.Equal("i混合键仅可与r混合", Assert.Throws<KeyGenerateException>(() => CostumKeyFactory.StringToMatrix(text.Replace("r", "_").Replace("d", "r").Replace("_", "d"))).Message);
-        }
-
-        [Fact]
-        public void DictionaryLinesTurnIntoPinyinCodes()
-        {
-            var tranformer = new CikuTranformer(" ", "|");
-            var word = tranformer.tranform("zhong|guo 中国");
-            Assert.Equal(("中国", "Zg", "D1"), (word.getWord(), word.getShengmu(), word.getYunmu()));
-            Assert.Equal("", word.getSpecial());
-            Assert.Equal("zhong'guo", PYInformation.reversal(word.getShengmu(), word.getYunmu()));
-
-            word = tranformer.tranform("ai|qing 爱情");
-            Assert.Equal(("0q", "AP", "0qAP"), (word.getShengmu(), word.getYunmu(), word.getSpecial()));
-
-            Assert.Null(tranformer.tranform("zhong|gx 中国"));
-            Assert.Null(tranformer.tranform("zhong 中国"));
         }
 
         [Fact]

@@ -21,13 +21,17 @@ namespace Tests
             CrossIMECoreHandler.initCoreHandler = null;
             KeyFactory.Instance = new KeyFactory();
             InputStatistician.Instance = null;
+            DroidLib.ClipBoard.GetClipData().Clear();
         }
 
-        public static global::Host.Host Ime()
+        public static global::Host.Host Ime(string data = null)
         {
             NewProcess();
-            return global::Host.Host.Ime();
+            return global::Host.Host.Ime(data);
         }
+
+        /// <summary>统计的分钟每拨一步的方向：往回拨，一天（UTC+8）的头两分钟里往后拨，拨两步仍在今天</summary>
+        public static int StatisticStep(long minute) => minute - ((minute + 480) / 1440 * 1440 - 480) >= 2 ? -1 : 1;
 
         /// <summary>设置服务在进程里第一次用到时建成，记下当时的设置：新进程里它是新的</summary>
         public static global::Host.Host App(string file = null)

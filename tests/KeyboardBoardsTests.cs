@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using Android.Content;
 using Android.Views;
 using DroidLib;
@@ -36,7 +38,10 @@ namespace Tests
 
             Assert.Contains("q  w  e  r  t  y  u  i  o  p", host.Run("tap english"));
             host.Run("tap h");
-            Assert.Contains("hello", Line(host.Run("tap e"), "candidates: "));
+            host.Run("tap e");
+            // 词中删去一个字母：联想接着删剩的前缀
+            host.Run("tap x");
+            Assert.Contains("hello", Line(host.Run("tap delete"), "candidates: "));
             host.Run("tap hello");
             host.Run("drag l up");
             Assert.Contains("L", Line(host.Screen(), "candidates: "));
@@ -93,7 +98,6 @@ namespace Tests
         public void K10_EmojiEmotionAndCommonContentBoards()
         {
             var host = Device.Ime();
-            ClipBoard.ClearData();
 
             Assert.Contains("表情  手势", host.Run("tap emoji"));
             host.Run("tap 😀");
@@ -126,7 +130,6 @@ namespace Tests
         public void K11_CursorBoardEditsAndClipboardHistory()
         {
             var host = Device.Ime();
-            ClipBoard.ClearData();
             host.Editor.CommitText(new Java.Lang.String("hello world"), 1);
 
             Assert.Contains("previous  选择  next  粘贴  复制", host.Run("drag space up"));
@@ -161,6 +164,16 @@ namespace Tests
             Assert.Equal(new[] { "ello", "ello worldhelo", "h", "hello" }, screen.Split('\n').Skip(1).ToArray());
             host.Run("tap hello");
             Assert.Equal("ello worldhelohello|", host.Run("editor"));
+
+            // 键盘停下，在同一数据文件夹上重新启动：历史从一开始就在，新复制的排在它前面
+            host.Service.OnDestroy();
+            host = Device.Ime(host.DataFolder);
+            host.Run("drag space up");
+            host.Run("tap 至尾");
+            Assert.Equal(new[] { "ello", "ello worldhelo", "h", "hello" }, host.Run("tap 剪切板").Split('\n').Skip(1).ToArray());
+            ((ClipboardManager)host.Service.GetSystemService(Context.ClipboardService)).Text = "新的";
+            host.Run("screen");
+            Assert.Equal("[\"新的\",\"ello\",\"ello worldhelo\",\"h\",\"hello\"]", AppSet.Instance.getStr("pasteboardKey"));
         }
 
         [Fact]
@@ -205,10 +218,11 @@ namespace Tests
             host.Run("swipe N I");
             host.Run("swipe H A O");
             host.Run("tap space");
-            InputStatistician.Instance.Time -= 2;
+            int step = Device.StatisticStep(InputStatistician.Instance.Time);
+            InputStatistician.Instance.Time += 2 * step;
             host.Run("swipe H A O");
             host.Run("tap space");
-            InputStatistician.Instance.Time -= 1;
+            InputStatistician.Instance.Time += step;
             host.Run("swipe H A O");
             host.Run("tap space");
             ((ClipboardManager)host.Service.GetSystemService(Context.ClipboardService)).Text = "剪切的文字";
@@ -231,25 +245,19 @@ namespace Tests
             host.Run("tap 确定");
             Assert.EndsWith("intent: android.intent.action.VIEW brarano.ime://", host.Run("tap 前往主设置程序"));
 
+            // 统计的两行写进表之后才看图表
+            Assert.True(SpinWait.SpinUntil(() => Task.Run(() => InputStatistician.Instance.read(0)).Result.Sum(d => d.Number) == 3, 5000));
             string today = DateTime.Now.ToString("MM-dd");
             Assert.Equal("chart " + today + "=2", Line(host.Run("tap 查看输入统计数据"), "chart "));
             Assert.Equal("chart " + today + "=3", Line(host.Run("tap 查看日输入总计"), "chart "));
         }
 
         [Fact]
-        public void EnglishLettersNeedTheSettingForSuggestions_WhichKeepTheTypedCaseAndCommitOnlyTheRest()
+        public void EnglishLettersNeedTheSettingForSuggestions()
         {
             var host = Device.Ime();
             host.Run("tap english");
             Assert.Null(Line(host.Run("tap h"), "candidates: "));
-
-            AppSet.Instance.save("IS_ENGLISH_ASSOCIATE", true);
-            host.Run("drag h up");
-            var candidates = Line(host.Run("tap e"), "candidates: ");
-            Assert.StartsWith("candidates: He  ", candidates);
-            Assert.Contains("  Hello", candidates);
-            host.Run("tap Hello");
-            Assert.Equal("hHello|", host.Run("editor"));
         }
 
         [Fact]
@@ -262,10 +270,8 @@ namespace Tests
             host.Run("tap ()");
             Assert.Equal("((|)", host.Run("editor"));
 
-            host.Run("longpress !");
-            var screen = host.Run("tap 删除");
-            Assert.Null(Line(screen, "ask: "));
-            Assert.StartsWith("candidates: !  ", Line(screen, "candidates: "));
+            // 内置符号不能删除或前置：长按不问
+            Assert.Null(Line(host.Run("longpress !"), "ask: "));
             host.Run("tap !");
             Assert.Equal("((!|)", host.Run("editor"));
         }

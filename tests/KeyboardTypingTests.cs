@@ -49,6 +49,8 @@ namespace Tests
         [Fact]
         public void K2_SwipedSyllablesShowTheSentenceFirst_TapAndSpaceCommit_TheNewPhraseIsLearned()
         {
+            // 屏幕上没有的键（Y 键标作 Yu）：整条滑动不做，手指不留在屏幕上
+            Assert.StartsWith("error: no 'Y' on the screen", Run("swipe X Y U E"));
             var screen = Run("swipe N I", "swipe H A O", "swipe M A");
             Assert.Equal("ni  hao  ma", Pinyin(screen));
             Assert.Equal(new[] { "你好吗", "你好", "你", "down" }, Candidates(screen));
@@ -84,6 +86,9 @@ namespace Tests
             // 清空的编码不是上屏：之后的撤销不动编辑框
             Run("swipe M A", "drag delete left", "drag enter left");
             Assert.Equal("NIHAO|", Run("editor"));
+            // 上屏之后又打进别的文字：撤销什么也不删，拼音不回来
+            Assert.Null(Pinyin(Run("swipe M A", "tap 吗", "tap ，", "drag enter left")));
+            Assert.Equal("NIHAO吗，|", Run("editor"));
 
             // 按住删除键，看见接连删了两个（点按在抬起时才删一个）就抬起：抬起就停
             host.Editor.CommitText(new Java.Lang.String("一二三四五六七八九十"), 1);
@@ -91,7 +96,7 @@ namespace Tests
             var at = new int[2];
             delete.GetLocationOnScreen(at);
             WindowManager.Instance.Touch(MotionEventActions.Down, at[0] + 1, at[1] + 1);
-            Assert.True(SpinWait.SpinUntil(() => { Looper.MainLooper.RunUntilIdle(0, 20); return host.Editor.ToString().Length <= "NIHAO一二三四五六七八|".Length; }, 10000));
+            Assert.True(SpinWait.SpinUntil(() => { Looper.MainLooper.RunUntilIdle(0, 20); return host.Editor.ToString().Length <= "NIHAO吗，一二三四五六七八|".Length; }, 10000));
             WindowManager.Instance.Touch(MotionEventActions.Up, at[0] + 1, at[1] + 1);
             Looper.MainLooper.RunUntilIdle(300, 1000);
             var left = host.Editor.ToString();

@@ -84,9 +84,11 @@ namespace DroidLib
 
         static EventHandler<LongClickEventArgs> longClickHandler = (object sender, LongClickEventArgs e) =>
         {
-
-            CrossIMECoreHandler.Instance.showAsk((sender as CandidateButton).getWordStructure());
-
+            // Only words that can be deleted or put first are asked about.
+            if ((sender as CandidateButton).getWordStructure().isCanBeOperate())
+            {
+                CrossIMECoreHandler.Instance.showAsk((sender as CandidateButton).getWordStructure());
+            }
         };
     }
 }

@@ -66,11 +66,12 @@ namespace DroidLib
         }
 
         /// <summary>
-        /// Registering twice adds the same listener object twice. Pair each call with
-        /// ReleaseListener.
+        /// Loads the stored history first, so a new copy goes in front of it. Registering twice
+        /// adds the same listener object twice. Pair each call with ReleaseListener.
         /// </summary>
         public static void initClipboardListener(Context context)
         {
+            GetData();
             ClipboardManager xx = (ClipboardManager)context.GetSystemService(Context.ClipboardService);
             xx.AddPrimaryClipChangedListener(what);
         }

@@ -117,7 +117,7 @@ namespace DroidLib
                 CrossIMECoreHandler.Instance.showChineseBoard();
             });
             // Three rows of five cells, laid out by addSHLayoutMatrixAverage; "剪切板" sits above
-            // "选择".
+            // the right arrow.
             ISHLayout[][] maxtrix = new ISHLayout[][]
             {
                 new ISHLayout[]{

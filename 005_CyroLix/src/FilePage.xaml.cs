@@ -49,6 +49,7 @@ namespace CyroLix
         public FilePage(IFilesDirectoryPath t)
         {
             InitializeComponent();
+            deleteToolbarItem.IsEnabled = false;
             files = t;
             ItemsListView.BindingContext = viewModel = new FileItemsViewModel();
         }

@@ -137,7 +137,8 @@ namespace FenroRa
                     if (readAndWriteModle == READ_ONLY)
                         flag = SQLiteOpenFlags.ReadOnly | SQLiteOpenFlags.FullMutex;
                     dataBase = new SQLiteConnection(path, flag, false);
-                    // 词库的SQL语句用双引号写字符串值，为此连接打开SQLite的双引号字符串
+                    // The dictionary's SQL writes string values in double quotes, so this connection
+                    // turns on SQLite's double-quoted strings.
                     SQLitePCL.raw.sqlite3_db_config(dataBase.Handle, 1013 /* SQLITE_DBCONFIG_DQS_DML */, 1, out _);
                     return dataBase;
                 }

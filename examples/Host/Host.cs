@@ -125,13 +125,16 @@ namespace Host
                     break;
                 case "swipe":
                     if (words.Length < 2) throw new HostException("swipe needs labels");
-                    // 每一处在手指到达之前才找：按下后才弹出的小键盘上的键也找得到
-                    var point = Center(Find(words[1]));
+                    // 按下之前找齐每一处，缺一处就不碰屏幕；只有小键盘入口键按下后才弹出的小键盘上的键在手指到达之前才找，找不到先抬起手指
+                    var first = Find(words[1]);
+                    var keys = words.Skip(2).Select(w => first is LittleBoardEnterButton ? null : Find(w)).ToList();
+                    var point = Center(first);
                     Touch(MotionEventActions.Down, point);
-                    foreach (var next in words.Skip(2).Select(w => Center(Find(w))))
+                    for (int i = 0; i < keys.Count; i++)
                     {
-                        MoveTo(point, next);
-                        point = next;
+                        var key = keys[i] ?? FindOrLift(words[i + 2], point);
+                        MoveTo(point, Center(key));
+                        point = Center(key);
                     }
                     Touch(MotionEventActions.Up, point);
                     break;
@@ -244,6 +247,13 @@ namespace Host
                     .OrderBy(c => c.distance).Select(c => c.view).FirstOrDefault();
             }
             return found ?? throw new HostException($"no '{label}' on the screen");
+        }
+
+        /// <summary>手指按在 point 时找 label，找不到就在 point 抬起手指再拒绝</summary>
+        static AView FindOrLift(string label, (float x, float y) point)
+        {
+            try { return Find(label); }
+            catch (HostException) { Touch(MotionEventActions.Up, point); throw; }
         }
 
         /// <summary>从视图往上几层的父视图里有文字为 row 的视图；没有为 -1</summary>

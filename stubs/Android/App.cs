@@ -27,7 +27,7 @@ namespace Android
 
 namespace Android.App
 {
-    public enum Result { Canceled = 0, Ok = -1 }
+    public enum Result { Ok = -1 }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ActivityAttribute : Attribute

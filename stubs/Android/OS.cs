@@ -129,7 +129,7 @@ namespace Android.OS
     public interface IBinder : IJavaObject { }
     public interface IParcelable : IJavaObject { }
 
-    public enum BuildVersionCodes { Lollipop = 21, N = 24, P = 28 }
+    public enum BuildVersionCodes { P = 28 }
 
     public static class Build
     {

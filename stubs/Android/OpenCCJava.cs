@@ -12,10 +12,7 @@ namespace com.renvavik.opencc.android.lib
     /// <summary>转换的种类（Java 枚举）；值是 OpenCC 的配置文件名</summary>
     public sealed class ConversionType
     {
-        public static readonly ConversionType HK2S = new ConversionType("hk2s.json"), S2HK = new ConversionType("s2hk.json"),
-            S2T = new ConversionType("s2t.json"), S2TW = new ConversionType("s2tw.json"), S2TWP = new ConversionType("s2twp.json"),
-            T2HK = new ConversionType("t2hk.json"), T2S = new ConversionType("t2s.json"), T2TW = new ConversionType("t2tw.json"),
-            TW2S = new ConversionType("tw2s.json"), TW2SP = new ConversionType("tw2sp.json");
+        public static readonly ConversionType S2T = new ConversionType("s2t.json");
 
         readonly string value;
         ConversionType(string value) { this.value = value; }
@@ -44,20 +41,9 @@ namespace com.renvavik.opencc.android.lib
             }
         }
 
-        /// <summary>关闭已打开的转换，放下它们载入的词典数据；下次转换时重新载入</summary>
-        public static void clearDictDataFolder(Context context)
-        {
-            lock (opened)
-            {
-                foreach (var opencc in opened.Values) opencc_close(opencc);
-                opened.Clear();
-            }
-        }
-
         const string OpenCCLibrary = "libopencc.so.1.1";
         [DllImport(OpenCCLibrary)] static extern nint opencc_open(string configFileName);
         [DllImport(OpenCCLibrary)] static extern nint opencc_convert_utf8(nint opencc, byte[] input, nuint length);
         [DllImport(OpenCCLibrary)] static extern void opencc_convert_utf8_free(nint str);
-        [DllImport(OpenCCLibrary)] static extern int opencc_close(nint opencc);
     }
 }

@@ -77,7 +77,8 @@ namespace LorreTia
 
         public override void showSomeWord(List<WordStructure> words)
         {
-            // 过时的查询返回null、查无结果时屏幕上仍是原来的候选：空格上屏与调频都以屏幕上的为准
+            // A stale query returns null, and an empty result leaves the old candidates on screen:
+            // space and frequency learning both use what is on screen.
             if (words != null && words.Count > 0)
             {
                 this.wordOperater.RecentWords = words;
@@ -127,6 +128,7 @@ namespace LorreTia
             if (associateContent == null)
             {
                 base.inputDelete();
+                return;
             }
 
             showFunctionBoard();
@@ -357,7 +359,7 @@ namespace LorreTia
 
             var str = func();
             handler.getPinYinOrBiHuaVectors().removeFromHead(str.Length);
-            inputText(str);
+            base.inputText(str);
             showFunctionBoard();
             return true;
         }
@@ -372,6 +374,20 @@ namespace LorreTia
         public override bool inputLowercaseLetter()
         {
             return inputLetter(() => handler.getPinYinOrBiHuaVectors().toStringWithoutFormat());
+        }
+
+        /// <summary>
+        /// Text that goes in while no pinyin is typed (a symbol, an emoji, a content entry) ends
+        /// the undo history, so undo never deletes text that a commit did not put there.
+        /// </summary>
+        public override void inputText(string content)
+        {
+            if (handler != null && !handler.isHavingPinYins())
+            {
+                handler.getPinYinOrBiHuaVectors().clearHistory();
+            }
+
+            base.inputText(content);
         }
 
         public override void inputSymbol(IHasContent content)
@@ -441,7 +457,7 @@ namespace LorreTia
         {
             if (handler.isHavingPinYins())
             {
-                // 清空不是上屏，不记入撤销上屏的历史
+                // Clearing is not a commit, so it is not recorded for undo.
                 handler.getPinYinOrBiHuaVectors().clear();
                 showFunctionBoard();
                 showChineseBoard();
@@ -476,7 +492,7 @@ namespace LorreTia
                 var result = await layer.getSomeWordsAsync(sqlCommander);
                 var words = prepareAssociateWord(result, layer);
                 showSomeWord(words);
-                // 显示的是联想词，“更多”据此显示全部联想词
+                // Association words are shown, so "more" shows all of them.
                 if (words.Count > 0)
                 {
                     functionAreaState = FunctionAreaState.Associate;

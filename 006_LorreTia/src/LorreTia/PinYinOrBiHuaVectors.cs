@@ -145,6 +145,14 @@ namespace LorreTia
         }
 
         /// <summary>
+        /// 别的文字上屏之后，之前的上屏不再能撤销
+        /// </summary>
+        public void clearHistory()
+        {
+            history.Clear();
+        }
+
+        /// <summary>
         /// 不带分隔符的拼音，如"nihao"
         /// </summary>
         public string toStringWithoutFormat()
