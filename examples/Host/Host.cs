@@ -132,9 +132,9 @@ namespace Host
                     Touch(MotionEventActions.Down, point);
                     for (int i = 0; i < keys.Count; i++)
                     {
-                        var key = keys[i] ?? FindOrLift(words[i + 2], point);
-                        MoveTo(point, Center(key));
-                        point = Center(key);
+                        var next = Center(keys[i] ?? FindOrLift(words[i + 2], point));
+                        MoveTo(point, next);
+                        point = next;
                     }
                     Touch(MotionEventActions.Up, point);
                     break;
