@@ -170,7 +170,7 @@ namespace Tests
             host = Device.Ime(host.DataFolder);
             host.Run("drag space up");
             host.Run("tap 至尾");
-            Assert.Equal(new[] { "ello", "ello worldhelo", "h", "hello" }, host.Run("tap 剪切板").Split('\n').Skip(1).ToArray());
+            Assert.Equal(screen, host.Run("tap 剪切板"));
             ((ClipboardManager)host.Service.GetSystemService(Context.ClipboardService)).Text = "新的";
             host.Run("screen");
             Assert.Equal("[\"新的\",\"ello\",\"ello worldhelo\",\"h\",\"hello\"]", AppSet.Instance.getStr("pasteboardKey"));
