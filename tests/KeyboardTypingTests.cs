@@ -89,6 +89,9 @@ namespace Tests
             // 上屏之后又打进别的文字：撤销什么也不删，拼音不回来
             Assert.Null(Pinyin(Run("swipe M A", "tap 吗", "tap ，", "drag enter left")));
             Assert.Equal("NIHAO吗，|", Run("editor"));
+            // 上屏之后按了空格：同样不删
+            Assert.Null(Pinyin(Run("swipe M A", "tap 吗", "tap space", "drag enter left")));
+            Assert.Equal("NIHAO吗，吗 |", Run("editor"));
 
             // 按住删除键，看见接连删了两个（点按在抬起时才删一个）就抬起：抬起就停
             host.Editor.CommitText(new Java.Lang.String("一二三四五六七八九十"), 1);
@@ -96,7 +99,7 @@ namespace Tests
             var at = new int[2];
             delete.GetLocationOnScreen(at);
             WindowManager.Instance.Touch(MotionEventActions.Down, at[0] + 1, at[1] + 1);
-            Assert.True(SpinWait.SpinUntil(() => { Looper.MainLooper.RunUntilIdle(0, 20); return host.Editor.ToString().Length <= "NIHAO吗，一二三四五六七八|".Length; }, 10000));
+            Assert.True(SpinWait.SpinUntil(() => { Looper.MainLooper.RunUntilIdle(0, 20); return host.Editor.ToString().Length <= "NIHAO吗，吗 一二三四五六七八|".Length; }, 10000));
             WindowManager.Instance.Touch(MotionEventActions.Up, at[0] + 1, at[1] + 1);
             Looper.MainLooper.RunUntilIdle(300, 1000);
             var left = host.Editor.ToString();

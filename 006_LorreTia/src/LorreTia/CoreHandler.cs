@@ -112,6 +112,7 @@ namespace LorreTia
 
         public override void inputEnter()
         {
+            endHistoryWithoutPinyin();
             if (associateContent != null) showFunctionBoard();
             base.inputEnter();
         }
@@ -127,6 +128,7 @@ namespace LorreTia
 
             if (associateContent == null)
             {
+                handler.getPinYinOrBiHuaVectors().clearHistory();
                 base.inputDelete();
                 return;
             }
@@ -301,6 +303,7 @@ namespace LorreTia
                 }
             }
 
+            endHistoryWithoutPinyin();
             base.inputSpace();
         }
 
@@ -376,18 +379,22 @@ namespace LorreTia
             return inputLetter(() => handler.getPinYinOrBiHuaVectors().toStringWithoutFormat());
         }
 
-        /// <summary>
-        /// Text that goes in while no pinyin is typed (a symbol, an emoji, a content entry) ends
-        /// the undo history, so undo never deletes text that a commit did not put there.
-        /// </summary>
         public override void inputText(string content)
+        {
+            endHistoryWithoutPinyin();
+            base.inputText(content);
+        }
+
+        /// <summary>
+        /// Text, a space, an enter or a delete that reaches the field while no pinyin is typed
+        /// ends the undo history, so undo never deletes text that a commit did not put there.
+        /// </summary>
+        private void endHistoryWithoutPinyin()
         {
             if (handler != null && !handler.isHavingPinYins())
             {
                 handler.getPinYinOrBiHuaVectors().clearHistory();
             }
-
-            base.inputText(content);
         }
 
         public override void inputSymbol(IHasContent content)
