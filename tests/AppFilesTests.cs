@@ -167,6 +167,7 @@ namespace Tests
             app.Run("tap tab_set.png");
             Assert.EndsWith("title: 管理主题\ntoolbar: [编辑]  []\n- 系统默认主题.th", app.Run("tap 管理主题"));
             var theme = Path.Combine(Folder(app, "ThemeFile"), "系统默认主题.th");
+            Assert.Equal("系统默认主题.th", AppSet.Instance.getStr("CURRENT_THEME"));
             string screen = Loaded(app, "tap 系统默认主题.th");
             Assert.StartsWith("tabs: tab_info.png  [tab_set.png]\ntitle: 主题编辑\ntoolbar: [应用]  [导出]  [主题信息]  [据此新建]\n"
                 + "| chinese  english  symbol  smile  commoncontentbutton  emoji  nextkeyboardbutton  logo  down\n| W  Z  U  I  V  C  S\n", screen);
@@ -177,12 +178,15 @@ namespace Tests
             Assert.DoesNotContain("slider", app.Run("tap boxView"));
             Assert.Equal(new[] { "-65536" }, Rows(theme, "select color from newStyle where name = 'color8'"));
 
+            // 选的图 768x1536：背景图按原比例缩到 1024 高
+            using (var png = File.Create(Path.Combine(app.DataFolder, "picked.png")))
+                Android.Graphics.Bitmap.CreateBitmap(768, 1536, Android.Graphics.Bitmap.Config.Argb8888).Compress(Android.Graphics.Bitmap.CompressFormat.Png, 100, png);
             Assert.Contains("intent: android.intent.action.CHOOSER android.intent.extra.INTENT=android.intent.action.GET_CONTENT image/*", app.Run("tap 背景图"));
             Device.Settled(app);
-            // 背景图存为 1024 高
             byte[] picture;
             using (var c = new SQLiteConnection(theme)) picture = c.ExecuteScalar<byte[]>("select content from picture where key = 'background'");
-            Assert.Equal(1024, Android.Graphics.BitmapFactory.DecodeByteArray(picture, 0, picture.Length).Height);
+            var stored = Android.Graphics.BitmapFactory.DecodeByteArray(picture, 0, picture.Length);
+            Assert.Equal((512, 1024), (stored.Width, stored.Height));
 
             int count = AppSet.Instance.getInt("THEME_CHANGE_COUNT");
             Assert.EndsWith("dialog: 通知 | 已将系统默认主题.th设为当前主题 | [确定]", app.Run("tap 应用"));

@@ -112,6 +112,8 @@ namespace Tests
             Assert.Equal("", matrix[3][0].getKeyInfo());
             Assert.Equal(new[] { "i", "v", "c", "s" }, factory.KeyMatrixRight[0].Select(k => k.getKeyInfo()));
             Assert.StartsWith(text + "\n", CostumKeyFactory.MatrixToString(matrix));
+            // Windows 换行的布局文件同样能读
+            Assert.Equal("", new CostumKeyFactory(text.Replace("\n", "\r\n")).KeyMatrix[3][6].getKeyInfo());
 
             var bad = Assert.Throws<KeyGenerateException>(() => new CostumKeyFactory(text.Replace("w、z", "w、q").Replace("q、y", "z、y")));
             Assert.Equal("不可将z、c、s键放置在第一行之下的位置", bad.Message);
@@ -163,6 +165,15 @@ namespace Tests
             var path = new AcyclicSP(graph, 0).pathTo(graph, 4);
 
             Assert.Equal(new[] { 2, 1 }, path.Select(e => e.to.id));
+
+            // 单音节的字也随 clear 重新从库中读
+            var db = new TempDataBase().Run("create table zi(str text, sheng text, yun text, fre integer, spe text)")
+                .Run("insert into zi values ('甲', 'b', 'a', 1, 'b')").AsMain();
+            LexiconLib.Instance.clear();
+            Assert.Equal(new[] { "甲" }, LexiconLib.Instance.getPhrases("b", "a"));
+            db.Run("update zi set str = '乙'");
+            LexiconLib.Instance.clear();
+            Assert.Equal(new[] { "乙" }, LexiconLib.Instance.getPhrases("b", "a"));
         }
     }
 }

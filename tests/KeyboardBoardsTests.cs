@@ -65,6 +65,11 @@ namespace Tests
             host.Run("tap 0");
             Assert.Contains("W  Z  U  I  V  C  S", host.Run("tap return"));
             Assert.Equal("helloL \nA7h 0|", host.Run("editor"));
+
+            // 放不下的候选留到下一行
+            host.Run("tap english");
+            host.Run("tap a");
+            Assert.Equal("candidates: an  and  any  another  down", Line(host.Run("tap n"), "candidates: "));
         }
 
         [Fact]

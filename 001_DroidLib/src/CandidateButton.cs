@@ -68,9 +68,9 @@ namespace DroidLib
 
         protected override void Dispose(bool disposing)
         {
-            base.Dispose(disposing);
             base.Click -= clickHandler;
             base.LongClick -= longClickHandler;
+            base.Dispose(disposing);
         }
         /// <summary>
         /// Static handlers are shared by all buttons, and the sender tells them which word was

@@ -126,7 +126,7 @@ namespace DroidLib
                     }
                 }
                 catch (Exception e)
-                { }
+                { ErrorReporter.Report(e); }
             };
             return resturn;
         }

@@ -161,7 +161,7 @@ namespace DroidLib
 
                     var strC8 = IC.GetTextAfterCursor(1, 0);
 
-                    if (strC8.Length == 0)
+                    if (strC8 == null || strC8.Length == 0)
                     {
                         return;
                     }
@@ -435,7 +435,7 @@ namespace DroidLib
         {
             // Reads up to four characters before the cursor for association. When nothing can be
             // read, a fixed character is used as the seed instead.
-            var textBeforeCursor = inputMethodService.CurrentInputConnection.GetTextBeforeCursor(4, 0);
+            var textBeforeCursor = inputMethodService?.CurrentInputConnection?.GetTextBeforeCursor(4, 0);
             await CrossIMECoreHandler.Instance.showSomeAssociateWord(textBeforeCursor ?? "我");
         }
         public override void showChineseBoard()
@@ -553,6 +553,7 @@ namespace DroidLib
         /// </summary>
         public override void showAsk(WordStructure word)
         {
+            dismissMessage();
             MiddleView?.setEnable(false);
             this.messageView = new AskView(context, word);
             this.messageView.GetLayoutParament().set(0.2, 0.2, 0.6, 0.6);
@@ -562,6 +563,7 @@ namespace DroidLib
 
         public override void showMessage(string str)
         {
+            dismissMessage();
             MiddleView?.setEnable(false);
             this.messageView = new MessageView(context, str);
             this.messageView.GetLayoutParament().set(0.2, 0.2, 0.6, 0.6);

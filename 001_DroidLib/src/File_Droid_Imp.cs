@@ -20,7 +20,7 @@ namespace DroidLib
                     System.IO.File.Copy(source, target);
                 } else {
                     var assets = SHAssetManager.GetAssetManager();
-                    var input = assets.Open(source);
+                    using var input = assets.Open(source);
 
                     if(input == null) {
                         return;
@@ -28,7 +28,7 @@ namespace DroidLib
 
                     // FileMode.Create truncates an existing target, so the asset branch overwrites
                     // while the file branch refuses to.
-                    var output = new FileStream(target, System.IO.FileMode.Create);
+                    using var output = new FileStream(target, System.IO.FileMode.Create);
                     input.CopyTo(output);
                     output.Flush();
                     output.Close();
@@ -287,9 +287,9 @@ namespace DroidLib
         //批注1:拷贝词库
         protected virtual void dealFileExist(string path) {
             //批注1:把词库文件拷贝到这个路径里
-            var input = SHAssetManager.GetAssetManager().Open(getFileName());
+            using var input = SHAssetManager.GetAssetManager().Open(getFileName());
             //批注1:文件创建模式
-            var output = new FileStream(path, FileMode.Create);
+            using var output = new FileStream(path, FileMode.Create);
             // If Open or CopyTo throws, the target created above may stay partly written, and
             // later calls will see it as existing and skip the copy.
             input.CopyTo(output);
@@ -394,8 +394,8 @@ namespace DroidLib
                 string path = getPath();
 
                 if(!File.Exists(path)) {
-                    var input = SHAssetManager.GetAssetManager().Open(sqliteFilename);
-                    var output = new FileStream(path, FileMode.Create);
+                    using var input = SHAssetManager.GetAssetManager().Open(sqliteFilename);
+                    using var output = new FileStream(path, FileMode.Create);
                     input.CopyTo(output);
                     output.Flush();
                     output.Close();

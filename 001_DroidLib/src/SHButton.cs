@@ -116,7 +116,7 @@ namespace DroidLib
 
         /// <summary>
         /// async void: the icon lands after the await, and the key may already have been drawn
-        /// without it. A failure here cannot be caught by the setter.
+        /// without it, so it asks for a redraw. A failure here cannot be caught by the setter.
         /// </summary>
         private async void setPicture(ThemePictureItem iconItem)
         {
@@ -137,6 +137,7 @@ namespace DroidLib
                 }
             }
             this.icon = image;
+            Invalidate();
         }
 
         /// <summary>

@@ -33,6 +33,7 @@ namespace DroidLib
                 var format = isBackground ? Bitmap.CompressFormat.Jpeg : Bitmap.CompressFormat.Png;
                 int quality = isBackground ? 80 : 100;
                 image.Compress(format, quality, result);
+                image.Dispose();
                 byte[] temp = result.ToArray();
                 return temp;
             };
@@ -56,6 +57,7 @@ namespace DroidLib
 
         public Theme_Droid(IThemePath themePath, bool compress) : base(themePath)
         {
+            this.isCompress = compress;
             this.ByteToImage = (byte[] data, bool isTranform) =>
             {
                 try
@@ -86,16 +88,17 @@ namespace DroidLib
         }
 
         /// <summary>
-        /// Images at least `height` pixels tall are returned unchanged. Otherwise the source bitmap
-        /// is disposed and a new Argb4444 bitmap is drawn.
+        /// Images at most `height` pixels tall are returned unchanged. Otherwise the source bitmap
+        /// is disposed and a new Argb4444 bitmap `height` pixels tall, with the same aspect ratio,
+        /// is drawn.
         /// </summary>
         private static Bitmap Compress(Bitmap oldImage, int height)
         {
-            if (oldImage.Height >= height)
+            if (oldImage.Height <= height)
             {
                 return oldImage;
             }
-            var width = oldImage.Width * (height / oldImage.Height);
+            var width = oldImage.Width * height / oldImage.Height;
             Bitmap newImage = Bitmap.CreateBitmap(width, height, Bitmap.Config.Argb4444);
             Canvas canvas = new Canvas(newImage);
             canvas.DrawBitmap(oldImage, new Rect(0, 0, oldImage.Width, oldImage.Height), new Rect(0, 0, width, height), new Paint());

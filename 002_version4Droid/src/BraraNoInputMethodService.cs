@@ -88,6 +88,7 @@ namespace version4.Droid
              }
              catch (Exception e)
              {
+                 ErrorReporter.Report(e);
              }
               // Reached when building the view throws.
               return null;

@@ -57,11 +57,12 @@ namespace version4.Droid
                             // lines report every 25 inserts.
                             if (action != null && count % Math.Max(1, lines.Length / 10) == 0)
                             {
+                                int done = count;
                                 Device.BeginInvokeOnMainThread(() =>
                                 {
                                     // The fraction counts only lines that parsed, so it can stay
                                     // below 1 when some lines are skipped.
-                                    action((count * 1.0) / lines.Length);
+                                    action((done * 1.0) / lines.Length);
                                 });
                             }
                         }
@@ -84,6 +85,8 @@ namespace version4.Droid
                 }
                 catch (Exception e)
                 {
+                    // Closing the connection rolls the open transaction back.
+                    sqlite.Dispose();
                     ErrorReporter.Report(e);
                 }
 

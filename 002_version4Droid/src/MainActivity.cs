@@ -122,8 +122,8 @@ namespace version4.Droid
             // Only the file name is kept, so a second import with the same name replaces the
             // earlier copy (FileMode.Create truncates).
             String newFilePath = System.IO.Path.Combine(directoryPath, System.IO.Path.GetFileName(path));
-            var inStream = ContentResolver.OpenInputStream(u);
-            FileStream outstream = new FileStream(newFilePath, FileMode.Create);
+            using var inStream = ContentResolver.OpenInputStream(u);
+            using FileStream outstream = new FileStream(newFilePath, FileMode.Create);
             inStream.CopyTo(outstream);
             inStream.Close(); outstream.Flush(); outstream.Close();
 

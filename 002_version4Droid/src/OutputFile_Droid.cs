@@ -70,7 +70,7 @@ namespace version4.Droid
                 if (f != null && f.Exists() && f.IsFile)
                 {
                     intent.SetType("image/jpg");
-                    Uri uri = Uri.FromFile(f);
+                    Uri uri = getFileUri(context, f);
    
                     intent.PutExtra(Intent.ExtraStream, uri);
                 }

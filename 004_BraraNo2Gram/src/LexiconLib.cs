@@ -53,6 +53,7 @@ namespace BraraNo2Gram
         public void clear()
         {
             cis.Clear();
+            zis.Clear();
         }
 
         public List<string> getPhrases(string sheng, string yun)

@@ -31,7 +31,7 @@ namespace BraraNo2Gram
         }
         public SLMGraph(LexiconGraph lexicon_graph)
         {
-            // Any exception leaves a partly built graph instead of failing.
+            // Any exception is reported and leaves a partly built graph instead of failing.
             try
             {
                 // Lexicon edge ids run 1..EdgeCount, so vertex 0 can be the start (S) and
@@ -83,8 +83,9 @@ namespace BraraNo2Gram
                     }
                 }
             }
-            catch(Exception)
+            catch(Exception e)
             {
+                ErrorReporter.Report(e);
             }
         }
 

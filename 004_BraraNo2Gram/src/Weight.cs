@@ -74,12 +74,12 @@ namespace BraraNo2Gram
                 if (nextWeight1 != null)
                 {
                     setValue(nextWeight1.TrueWeight);
-                    return nextWeight1.value();
+                    return calculateWeight;
                 }
                 if (nextWeight2 != null)
                 {
                     setValue(nextWeight2.TrueWeight);
-                    return nextWeight2.value();
+                    return calculateWeight;
                 }
                 setValue(infinitesimal);
                 return Cinfinitesimal;

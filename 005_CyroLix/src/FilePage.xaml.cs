@@ -32,10 +32,15 @@ namespace CyroLix
                     // Clearing the selection lets the same row be tapped again; this raises
                     // ItemSelected once more with a null item, which the type test skips.
                     ItemsListView.SelectedItem = null;
-                    // Taps only toggle the check while edit mode shows the check boxes.
+                    // Taps only toggle the check while edit mode shows the check boxes; otherwise
+                    // they run ClickedAction with the file name.
                     if (item.IsCheckEnable)
                     {
                         item.IsCheck = !item.IsCheck;
+                    }
+                    else
+                    {
+                        ClickedAction?.Invoke(item.Text);
                     }
                 }
             }catch(Exception e)
@@ -170,12 +175,11 @@ namespace CyroLix
             {
                 string defautlPath = "theme.th";
                 IFile file = DependencyService.Get<IFile>();
-                string name = System.IO.Path.GetFileName(defautlPath);
-                file.copy(defautlPath, System.IO.Path.Combine(files.Get(), "系统默认主题.th"));
+                string name = "系统默认主题.th";
+                file.copy(defautlPath, System.IO.Path.Combine(files.Get(), name));
 
                 IAppSet appSet = DependencyService.Get<IAppSet>();
-                // The saved name is "theme.th", the source file name, not the "系统默认主题.th" name the
-                // copy is written under.
+                // The saved name is the one the copy is written under.
                 appSet.save("CURRENT_THEME", name);
                 appSet.plusOne("THEME_CHANGE_COUNT");
                 // Reloads the list so the copied default theme appears; Items is still empty here,

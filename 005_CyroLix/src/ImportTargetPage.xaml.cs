@@ -85,7 +85,7 @@ namespace CyroLix
 			return false;
 		}
 		void importToKeyBoard<T>() where T: IWordStructureExchangeble,IContentInfomarion,new(){
-			var str = new StreamReader (File.OpenRead (path)).ReadToEnd ();
+			var str = File.ReadAllText (path);
 			var lines = str.Split ('\n');
 			var contentTrain = new ContentSQLiteLayer<T> ();
 			// All inserts share one transaction, so the file is committed in a single step.
@@ -101,7 +101,7 @@ namespace CyroLix
 			DisplayAlert ("通知", "文件已经导入完毕；", "确定");
 		}
 		void importToFastContent(){
-			var str = new StreamReader (File.OpenRead (path)).ReadToEnd ();
+			var str = File.ReadAllText (path);
 			var lines = str.Split ('\n');
 			var contentTrain = new ContentSQLiteLayer<FastContent> ();
 			var r = new Regex ("^[a-z]+$");

@@ -31,17 +31,17 @@ namespace CyroLix
         volatile bool isBusy = false;
         async void OnItemSelected(object sender, SelectedItemChangedEventArgs args)
         {
+            // The flag blocks a second tap while a page push is still awaited; finally resets it
+            // once the tap that set it is done, even after an error.
+            if (isBusy) { return; } isBusy = true;
             try
             {
                 var item = args.SelectedItem as Item;
                 // Clearing the selection lets the same entry be tapped again; this re-raises the
-                // event with a null item, which the null check drops.
+                // event with a null item, which the flag drops.
                 ItemsListView.SelectedItem = null;
                 if (item == null)
                     return;
-                // The flag blocks a second tap while a page push is still awaited; finally always
-                // resets it, even after an error.
-                if (isBusy) { return; } isBusy = true;
 
                 var type = item.PageType;
 
@@ -68,10 +68,10 @@ namespace CyroLix
                     // The page type needs a public parameterless constructor; a type that is not a
                     // ContentPage gives null here.
                     var page = Activator.CreateInstance(type) as ContentPage;
-                    page.Title = item.Text;
 
                     if (page != null)
                     {
+                        page.Title = item.Text;
 
                         await Navigation.PushAsync(page);
                     }

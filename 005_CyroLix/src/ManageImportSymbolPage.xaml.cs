@@ -13,7 +13,7 @@ namespace CyroLix
     public partial class ManageImportSymbolPage : ContentPage
     {
         const string path = "导出文件.fydk";
-        private List<CheckItem> Items;
+        private List<CheckItem> Items = new List<CheckItem>();
         private IContentOperate operate;
 
         public ManageImportSymbolPage(IContentOperate layer)

@@ -30,7 +30,7 @@ namespace CyroLix
 			// constructor.
 			if (Device.RuntimePlatform.Equals(Device.Android))
 			{
-				initDelay(board.Theme);
+				initDelay(board.Theme).ContinueWith(t => ErrorReporter.Report(t.Exception), TaskContinuationOptions.OnlyOnFaulted);
 			}
 			else
 			{

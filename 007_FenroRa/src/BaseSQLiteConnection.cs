@@ -91,18 +91,17 @@ namespace FenroRa
 
         public static void Execute(Action<BraraNoConnetion> action)
         {
-            try
+            // A failing connection is reported, and the loop goes on with the next one.
+            foreach (var x in factorys)
             {
-                // The first failing connection stops the loop and the exception is swallowed, so
-                // later connections are skipped without any report.
-                foreach (var x in factorys)
+                try
                 {
                     action.Invoke(x);
                 }
-            }
-            catch (Exception)
-            {
-
+                catch (Exception e)
+                {
+                    ErrorReporter.Report(e);
+                }
             }
         }
 

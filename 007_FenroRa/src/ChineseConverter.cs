@@ -43,25 +43,24 @@ namespace FenroRa
                 return str;
             }
 
-            if (converter == null)
+            // Read once, so turning the mode off on another thread cannot null it under us.
+            var current = converter;
+            if (current == null)
             {
                 // Double-checked creation: the second null test stops two threads from both
                 // calling the factory.
                 lock (converterFunc)
                 {
-                        if (converter == null)
-                        {
-                            converter = converterFunc();
-                        }
+                        current = converter ?? (converter = converterFunc());
 
                    
                 }
             }
             // Calls into one converter are serialised, so the converter itself need not be
             // thread-safe.
-            lock (converter)
+            lock (current)
             {
-                return converter.convert(str);
+                return current.convert(str);
             }
             
         }

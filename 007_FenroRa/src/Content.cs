@@ -44,9 +44,7 @@ namespace FenroRa
 
         public string getInsertSql()
         {
-            // Writes to a column named str, but these tables are created with a column named
-            // string.
-            return $"insert into {TableName}(str,id,fre)values(\"{SQLCommanderBase.escapeString(Str)}\",{Id},{Fre})";
+            return $"insert into {TableName}(string,id,fre)values(\"{SQLCommanderBase.escapeString(Str)}\",{Id},{Fre})";
         }
     }
 }

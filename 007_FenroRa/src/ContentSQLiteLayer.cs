@@ -33,14 +33,15 @@ namespace FenroRa
             {
                 foreach (WordStructure s in temp)
                 {
-                    // Rejoins the parts after the first "=>" with nothing between them, so
-                    // "a=>b=>c" becomes "bc" and later "=>" markers are lost.
+                    // Rejoins the parts after the first "=>" with "=>" between them, so
+                    // "a=>b=>c" becomes "b=>c".
                     string[] sb = System.Text.RegularExpressions.Regex.Split(s.Word, "=>");
                     if (sb.Length > 1)
                     {
                         System.Text.StringBuilder build = new System.Text.StringBuilder();
                         for (int i = 1; i < sb.Length; i++)
                         {
+                            if (i > 1) build.Append("=>");
                             build.Append(sb[i]);
                         }
                         // This overwrites the word on the object that was grouped, so every item

@@ -61,7 +61,7 @@ namespace FenroRa
             {
                 matrix[i] = new IKeyInfo[FuncMatrix[i].Length];
                 //处理每一行
-                String[] keys = Regex.Split(lines[i], "、");
+                String[] keys = Regex.Split(lines[i].TrimEnd('\r'), "、");
 
                 // A row with too few keys also fails this check, even though the message only
                 // speaks of too many.

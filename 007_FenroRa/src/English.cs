@@ -27,8 +27,7 @@ namespace FenroRa
 
         public string getInsertSql()
         {
-            // The table here is named english while the mapping and queries use en.
-            return $"insert into english(str,fre)values(\"{SQLCommanderBase.escapeString(Str)}\",{Frequency})";
+            return $"insert into en(str,fre)values(\"{SQLCommanderBase.escapeString(Str)}\",{Frequency})";
         }
 
         public void read(ISqlite3DataSource s)

@@ -28,16 +28,16 @@ namespace FenroRa
 
         /// <summary>
         /// This changes the shared key objects in place. Each cell's family comes from the same row
-        /// and column of SetSecondKeyTypeMatrix. An overriding grid must therefore hold KeyInfoImp
+        /// and column (moved right by `column`) of SetSecondKeyTypeMatrix. An overriding grid must therefore hold KeyInfoImp
         /// keys in at most 4 rows of 7 columns.
         /// </summary>
-        private static IKeyInfo[][] setSecondKeyType(IKeyInfo[][] matrix)
+        private static IKeyInfo[][] setSecondKeyType(IKeyInfo[][] matrix, int column = 0)
         {
             for (int i = 0; i < matrix.Length; i++)
             {
                 for (int j = 0; j < matrix[i].Length; j++)
                 {
-                    SetSecondKeyTypeMatrix[i][j]((KeyInfoImp)matrix[i][j]);
+                    SetSecondKeyTypeMatrix[i][j + column]((KeyInfoImp)matrix[i][j]);
                 }
             }
             return matrix;
@@ -65,8 +65,7 @@ namespace FenroRa
             get
             {
                 // The left grid uses only columns 0 to 3 of the family table, so its keys get that
-                // column's family. A key shared with another grid keeps the family from whichever
-                // grid was read last.
+                // column's family, the same one the full and the right grids give them.
                 return setSecondKeyType(getKeyMatrixLeft());
             }
         }
@@ -80,9 +79,9 @@ namespace FenroRa
         {
             get
             {
-                // I, O, H and B sit in column 0 here but in column 3 of the full grid. Reading
-                // this grid therefore changes their family from the one the full grid gives them.
-                return setSecondKeyType(getKeyMatrixRight());
+                // I, O, H and B sit in column 0 here but in column 3 of the full grid, so the
+                // families are taken from column 3 on and stay the ones the full grid gives them.
+                return setSecondKeyType(getKeyMatrixRight(), 3);
             }
         }
         protected virtual IKeyInfo[][] getKeyMatrixRight()

@@ -63,12 +63,11 @@ namespace FenroRa
 
             for (int i = layoutInfo.star; i < list.Count; i++)
             {
-                // An item that crosses 10.4 is still placed on this row, and the row then closes.
-                // For example, a sum of 7.5 plus 3.2 gives a row of 10.7.
-                if (layoutInfo.MaxSum + list[i].getLengthForShow() > NumLimit * 1.3)
+                // An item that would cross 10.4 is left for the next row, and the row closes. For
+                // example, a sum of 7.5 with 3.2 next closes at 7.5. The first item of a row is
+                // always placed.
+                if (layoutInfo.num > 0 && layoutInfo.MaxSum + list[i].getLengthForShow() > NumLimit * 1.3)
                 {//如果是中文，中文长度为1，这种长度不得大于 8 但如果是英文，摸索出其长度为中文的0.8，所以 设置为1.3算一个折中数字，如果长于1.3 说明已经多加了一个字
-                    layoutInfo.MaxSum += list[i].getLengthForShow();
-                    layoutInfo.num++;
                     break;
                 }
                 layoutInfo.MaxSum += list[i].getLengthForShow();

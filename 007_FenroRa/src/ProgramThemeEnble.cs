@@ -47,7 +47,7 @@ namespace FenroRa
 
         public override string ToString()
         {
-            return string.Format(string.Format("时间:{0}\n主题名:{1}\n版本号:{2}\n联系方式:{3}\n简介:{4}",Time,ThemeName,Version,Email,Brief));
+            return string.Format("时间:{0}\n主题名:{1}\n版本号:{2}\n联系方式:{3}\n简介:{4}",Time,ThemeName,Version,Email,Brief);
         }
     }
 

@@ -10,19 +10,20 @@ namespace FenroRa {
 
         private List<IContentWithClass> Contents = new List<IContentWithClass>();
 
+        private Task init;
+
         public SymbolsProvider() {
-            // initData is async void; the list can be returned before it is filled.
-            initData();
+            // getContentWithClass waits for initData, so the list is returned once it is filled.
+            init = initData();
         }
 
-        async private void initData() {
+        async private Task initData() {
 
             //先添加recent symbol
 
             ContentSQLiteLayer<SingleSymbol> layer = new ContentSQLiteLayer<SingleSymbol>();
             List<IContentWithClass> temp = await layer.getContentsGroupByClass();
-            // Recent is added only after the stored groups load, so an early reader sees an empty
-            // list.
+            // Recent is added only after the stored groups load.
             Contents.Add(SymbolsInfo.RECENT);
             Contents.AddRange(temp);
 
@@ -33,6 +34,7 @@ namespace FenroRa {
         }
 
         public async Task<List<IContentWithClass>> getContentWithClass() {
+            await init;
             return Contents;
         }
     }

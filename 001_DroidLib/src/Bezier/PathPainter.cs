@@ -109,11 +109,11 @@ namespace DroidLib.Bezier
             timedPointList.Add(curve.control1);
             timedPointList.Add(curve.control2);
             timedPointList.Add(curve.endPoint);
-            // Trimming removes single points from the front, so the list can fall out of step with
-            // the triples and the path can restart from a control point.
+            // Trimming removes the start point and the first curve's controls, so the first curve's
+            // end becomes the new start and the triples stay in step.
             while (timedPointList.Count > maxPoint)
             {
-                timedPointList.RemoveAt(0);
+                timedPointList.RemoveRange(0, 3);
             }
             path.Rewind();
             TimedPoint startPoint = timedPointList[0];

@@ -17,6 +17,8 @@ namespace CyroLix.NewInterface
             : base(DependencyService.Get<IThemeFilesDirectoryPath>())
         {
             Title = "管理主题";
+            // OnItemSelected below opens the editing page, so the inherited action is dropped.
+            ClickedAction = null;
         }
         protected async override void OnItemSelected(object sender, SelectedItemChangedEventArgs args)
         {

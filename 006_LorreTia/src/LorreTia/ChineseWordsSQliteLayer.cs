@@ -60,6 +60,11 @@ namespace LorreTia {
             }
             catch (Exception e)
             {
+                // The word that failed is dropped with the rest of the queues, and the transaction
+                // is ended, so later writes are not left inside it.
+                waitToUpdata.Clear();
+                waitToInsert.Clear();
+                BraraNoConnetionFactory.Commit();
                 ErrorReporter.Report(e);
             }
         }

@@ -422,7 +422,9 @@ namespace LorreTia
             {
                 try
                 {
-                    fastContentDictionary.Clear();
+                    // Built apart and swapped in whole, so the input thread never reads a table that
+                    // is being changed.
+                    var dictionary = new Dictionary<string, List<string>>();
                     var layer = new ContentSQLiteLayer<FastContent>();
                     var words = await layer.getAllWords();
                
@@ -430,9 +432,9 @@ namespace LorreTia
                     {
                         var strArr = Regex.Split(temp.Word, "=>");
                         var pinyin = strArr[0];
-                        if (!fastContentDictionary.ContainsKey(pinyin))
+                        if (!dictionary.ContainsKey(pinyin))
                         {
-                            fastContentDictionary[pinyin] = new List<string>();
+                            dictionary[pinyin] = new List<string>();
                         }
 
                         var sb = new StringBuilder();
@@ -444,8 +446,9 @@ namespace LorreTia
 
                         // Inserting at index 0 reverses the stored order. addFastContent reverses
                         // it again, so the final candidate order follows the database order.
-                        fastContentDictionary[pinyin].Insert(0, sb.ToString());
+                        dictionary[pinyin].Insert(0, sb.ToString());
                     }
+                    fastContentDictionary = dictionary;
                 }
                 catch (Exception e)
                 {
