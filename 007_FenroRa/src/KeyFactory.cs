@@ -28,8 +28,8 @@ namespace FenroRa
 
         /// <summary>
         /// This changes the shared key objects in place. Each cell's family comes from the same row
-        /// and column (moved right by `column`) of SetSecondKeyTypeMatrix. An overriding grid must therefore hold KeyInfoImp
-        /// keys in at most 4 rows of 7 columns.
+        /// and column (moved right by `column`) of SetSecondKeyTypeMatrix. An overriding grid must
+        /// therefore hold KeyInfoImp keys in at most 4 rows of 7 columns.
         /// </summary>
         private static IKeyInfo[][] setSecondKeyType(IKeyInfo[][] matrix, int column = 0)
         {
